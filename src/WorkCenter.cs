@@ -227,11 +227,11 @@ namespace Production
 
 			if( rbgIsKeyCenter.SelectedIndex == 0 )
 			{
-				iTag = 0;
+				iTag = 1;
 			}
 			else
 			{
-				iTag = 1;
+				iTag = 0;
 			}
 			
 			if( EditingStatus == 1 ) //产生一个新的记录

@@ -1,0 +1,40 @@
+using System;
+using System.Windows.Forms;
+
+namespace Shell
+{
+	/// <summary>
+	/// 主窗体：菜单打开生产管理模块的各列表及查询窗体。
+	/// </summary>
+	public class MainForm : Form
+	{
+		public MenuStrip menuStrip1;
+
+		public MainForm()
+		{
+			IsMdiContainer = true;
+			Text = "生产管理";
+			Width = 1000;
+			Height = 700;
+			menuStrip1 = new MenuStrip();
+			ToolStripMenuItem production = new ToolStripMenuItem("生产管理");
+			production.DropDownItems.Add(Item("工作中心", typeof(Production.WorkCenters)));
+			menuStrip1.Items.Add(production);
+			MainMenuStrip = menuStrip1;
+			Controls.Add(menuStrip1);
+		}
+
+		private ToolStripMenuItem Item(string text, Type form)
+		{
+			ToolStripMenuItem item = new ToolStripMenuItem(text);
+			item.Click += delegate
+			{
+				Form f = (Form)Activator.CreateInstance(form);
+				f.Text = text;
+				f.MdiParent = this;
+				f.Show();
+			};
+			return item;
+		}
+	}
+}
