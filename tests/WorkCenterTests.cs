@@ -18,7 +18,7 @@ namespace Tests
 		public void WorkCentresAreAddedEditedBrowsedAndDeleted()
 		{
 			Shell.MainForm main = Ui.Start();
-			Ui.Rows("delete from production_workcenters where centerno='T-WC1';select 1");
+			new DbCommon.clsDbCommon().ExecuteNonQuery("delete from production_workcenters where centerno='T-WC1'");
 			Form list = Ui.Open(main, "工作中心");
 			Form editor = Ui.Click(list, "new");
 			Assert.IsType<Production.WorkCenter>(editor);
