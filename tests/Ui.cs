@@ -15,6 +15,14 @@ namespace Tests
 	{
 		public static List<string> Messages = new List<string>();
 		public static Queue<DialogResult> Answers = new Queue<DialogResult>();
+		/// <summary>
+		/// Actions run, in order, on the modal windows other than message boxes as they open (a
+		/// picker, a dialog); a window still open after its action is cancelled. An exception in an
+		/// action is thrown again by the next Click or Check.
+		/// </summary>
+		public static Queue<Action<Form>> Dialogs = new Queue<Action<Form>>();
+		private static List<Form> handled = new List<Form>();
+		private static Exception failure;
 		private static Timer watcher;
 
 		public static Shell.MainForm Start()
@@ -29,6 +37,9 @@ namespace Tests
 			}
 			Messages.Clear();
 			Answers.Clear();
+			Dialogs.Clear();
+			handled.Clear();
+			failure = null;
 			Shell.MainForm main = new Shell.MainForm();
 			main.Show();
 			Application.DoEvents();
@@ -40,10 +51,41 @@ namespace Tests
 			foreach(Form f in new List<Form>(EnumerateForms()))
 			{
 				if(f.GetType().Name != "MessageBoxForm")
+				{
+					if(f.Modal && f.Visible && Dialogs.Count > 0 && !handled.Contains(f))
+						Handle(f);
 					continue;
+				}
 				Messages.Add((string)Field(f, "msgbox_text"));
 				f.DialogResult = Answers.Count > 0 ? Answers.Dequeue() : DialogResult.Yes;
 			}
+		}
+
+		private static void Handle(Form f)
+		{
+			handled.Add(f);
+			try
+			{
+				Dialogs.Dequeue()(f);
+			}
+			catch(Exception e)
+			{
+				if(failure == null)
+					failure = e;
+			}
+			if(f.Visible)
+				f.DialogResult = DialogResult.Cancel;
+		}
+
+		/// <summary>
+		/// Throws what went wrong in a dialog action.
+		/// </summary>
+		public static void Check()
+		{
+			Exception e = failure;
+			failure = null;
+			if(e != null)
+				throw new Exception("in a dialog: " + e.Message, e);
 		}
 
 		private static IEnumerable<Form> EnumerateForms()
@@ -77,6 +119,7 @@ namespace Tests
 					Assert(b.Enabled && b.Visible, "button " + tag + " is not available");
 					typeof(ToolBar).GetMethod("OnButtonClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(bar, new object[] {new ToolBarButtonClickEventArgs(b)});
 					Application.DoEvents();
+					Check();
 					return form.MdiParent == null ? form : form.MdiParent.ActiveMdiChild;
 				}
 			throw new Exception("no button " + tag);
