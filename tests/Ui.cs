@@ -17,7 +17,7 @@ namespace Tests
 		public static Queue<DialogResult> Answers = new Queue<DialogResult>();
 		/// <summary>
 		/// Actions run, in order, on the modal windows other than message boxes as they open (a
-		/// picker, a dialog); a window still open after its action is cancelled. An exception in an
+		/// picker, a dialog); a window its action leaves open is cancelled. An exception in an
 		/// action is thrown again by the next Click or Check.
 		/// </summary>
 		public static Queue<Action<Form>> Dialogs = new Queue<Action<Form>>();
@@ -73,7 +73,7 @@ namespace Tests
 				if(failure == null)
 					failure = e;
 			}
-			if(f.Visible)
+			if(f.Visible && f.DialogResult == DialogResult.None)
 				f.DialogResult = DialogResult.Cancel;
 		}
 

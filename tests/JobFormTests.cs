@@ -1,0 +1,287 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Views.Grid;
+using Xunit;
+
+namespace Tests
+{
+	public class JobFormTests
+	{
+		private static readonly BindingFlags Hidden = BindingFlags.NonPublic | BindingFlags.Instance;
+
+		/// <summary>
+		/// Opens the in-cell editor of a cell as a click does (the new-item row is row -1).
+		/// </summary>
+		private static ButtonEdit Edit(GridView view, int row, int column)
+		{
+			GridControl grid = view.GridControl;
+			grid.CurrentCell = grid.Rows[row < 0 ? grid.NewRowIndex : row].Cells[column];
+			typeof(DataGridView).GetMethod("OnCellClick", Hidden).Invoke(grid, new object[] {new DataGridViewCellEventArgs(column, grid.CurrentCell.RowIndex)});
+			return grid.Controls.OfType<ButtonEdit>().Single();
+		}
+
+		/// <summary>
+		/// Types a text into a cell's button editor and leaves the cell.
+		/// </summary>
+		private static void Type(GridView view, int row, int column, string text)
+		{
+			ButtonEdit editor = Edit(view, row, column);
+			editor.Text = text;
+			typeof(Control).GetMethod("OnLeave", Hidden).Invoke(editor, new object[] {EventArgs.Empty});
+		}
+
+		/// <summary>
+		/// Presses the button of a cell's editor.
+		/// </summary>
+		private static void Press(GridView view, int row, int column)
+		{
+			Edit(view, row, column).Controls.OfType<Button>().Single().PerformClick();
+			Application.DoEvents();
+			Ui.Check();
+		}
+
+		/// <summary>
+		/// A picker action: selects the rows showing these texts and confirms.
+		/// </summary>
+		private static Action<Form> Pick(params string[] texts)
+		{
+			return delegate(Form f)
+			{
+				DataGridView grid = Ui.Get<DataGridView>(f, "grid");
+				grid.ClearSelection();
+				foreach(DataGridViewRow r in grid.Rows)
+					r.Selected = r.Cells.Cast<DataGridViewCell>().Any(c => texts.Contains(c.Value.ToString()));
+				f.DialogResult = DialogResult.OK;
+			};
+		}
+
+		/// <summary>
+		/// Types the quantity of the line of this material.
+		/// </summary>
+		private static void Quantity(GridView lines, string materialNO, decimal quantity)
+		{
+			for(int i = 0 ; i < lines.RowCount - 1 ; i ++)
+				if(lines.GetRowCellValue(i, lines.Columns[2]).ToString() == materialNO)
+					lines.SetRowCellValue(i, lines.Columns[12], quantity);
+		}
+
+		private static int Job(string formNO)
+		{
+			return (int)Ui.Rows("insert into production_jobforms(formno,formtype,formdate,manufacturedate,deliverydate,workcenterid,storehouseid) values(@p0,1,localtimestamp,localtimestamp,localtimestamp,1,1) returning id", formNO).Rows[0][0];
+		}
+
+		/// <summary>
+		/// A job of one line planned from a new sales order line, with an MRP row and a step.
+		/// </summary>
+		private static int PlannedJob(string formNO, out int line)
+		{
+			int id = Job(formNO);
+			line = (int)Ui.Rows("insert into sale_orderdetails(formid,materialid,quantity,planned) values(1,9,5,1) returning id").Rows[0][0];
+			new DbCommon.clsDbCommon().ExecuteNonQuery("insert into production_jobtoorderdetail(jobid,orderdetailid) values(@p0,@p1);insert into production_jobdetails(jobid,materialid,quantity,orderdetailid) values(@p0,9,5,@p1);"
+				+ "insert into production_jobmrps(jobid,jobdetailid,materialid,quantity,manufactureqty) values(@p0,currval('production_jobdetails_id_seq'),9,5,5);"
+				+ "insert into production_jobformdetails(jobmrpid,wpid,quantity,manufactureqty) values(currval('production_jobmrps_id_seq'),1,5,5)", id, line);
+			return id;
+		}
+
+		/// <summary>
+		/// What is left of a job: its header, lines, MRP rows, steps and order links, and whether
+		/// its order line is still planned.
+		/// </summary>
+		private static string Left(int id, int line)
+		{
+			return Ui.Rows("select (select count(*) from production_jobforms where id=@p0)||','||(select count(*) from production_jobdetails where jobid=@p0)||','||(select count(*) from production_jobmrps where jobid=@p0)||','"
+				+ "||(select count(*) from production_jobformdetails where jobmrpid not in (select id from production_jobmrps))||','||(select count(*) from production_jobtoorderdetail where jobid=@p0)||','"
+				+ "||(select count(*) from sale_orderdetails where planned and id=@p1)", id, line).Rows[0][0].ToString();
+		}
+
+		/// <summary>
+		/// Selects the job of this number in the list.
+		/// </summary>
+		private static void Select(Form list, string formNO)
+		{
+			list.Activate();
+			Application.DoEvents();
+			DataGridView grid = Ui.Get<DataGridView>(list, "gridForms");
+			foreach(DataGridViewRow r in grid.Rows)
+				if(r.Cells["formno"].Value.ToString() == formNO)
+					grid.CurrentCell = r.Cells["formno"];
+		}
+
+		/// <summary>
+		/// Opens the job of this number from the list, browsing.
+		/// </summary>
+		private static Form Open(Form list, string formNO)
+		{
+			Select(list, formNO);
+			return Ui.Click(Ui.Click(list, "modify"), "cancel");
+		}
+
+		private static bool IsChecked(int id)
+		{
+			return (bool)Ui.Rows("select checked from production_jobforms where id=@p0", id).Rows[0][0];
+		}
+
+		private static string No(Form editor)
+		{
+			return Ui.Get<TextEdit>(editor, "txtFromNO").Text;
+		}
+
+		private static int Row(GridView lines, string materialNO)
+		{
+			for(int i = 0 ; i < lines.RowCount - 1 ; i ++)
+				if(lines.GetRowCellValue(i, lines.Columns[2]).ToString() == materialNO)
+					return i;
+			return -1;
+		}
+
+		private static void Focus(GridView view, int row)
+		{
+			view.GridControl.CurrentCell = view.GridControl.Rows[row].Cells[1];
+		}
+
+		private static string Lines(int jobID)
+		{
+			DataTable t = Ui.Rows("select m.materialno,d.quantity,d.orderdetailid from production_jobdetails d join pbom_materials m on d.materialid=m.id where d.jobid=@p0 order by m.materialno", jobID);
+			return string.Join(" ", t.Rows.Cast<DataRow>().Select(r => r[0] + ":" + ((decimal)r[1]).ToString("0") + ":" + r[2]));
+		}
+
+		[Fact]
+		public void AJobIsCreatedWithTypedAndPickedLinesEditedAndALineDeleted()
+		{
+			Shell.MainForm main = Ui.Start();
+			// The sales module has planned order line 1 (P001) into a checked job.
+			new DbCommon.clsDbCommon().ExecuteNonQuery("insert into production_jobforms(formno,checked) values('JFT-SO',1);insert into production_jobdetails(jobid,materialid,quantity,orderdetailid) select id,1,100,1 from production_jobforms where formno='JFT-SO'");
+			Form editor = Ui.Click(Ui.Open(main, "工作单"), "new");
+			Assert.IsType<Production.JobForm>(editor);
+			Ui.Get<ComboBoxEdit>(editor, "cbeFormTypes").SelectedIndex = 0;
+			Ui.Get<ComboBox>(editor, "cboWorkCenters").SelectedIndex = 1;
+			Ui.Get<ComboBox>(editor, "cboStorehouses").SelectedIndex = 2;
+			Ui.Get<MemoEdit>(editor, "mmeDescription").Text = "JF-T1";
+			GridView lines = Ui.Get<GridView>(editor, "gvwJobDetails");
+			Type(lines, -1, 2, "S001");
+			Quantity(lines, "S001", 40);
+			Ui.Dialogs.Enqueue(Pick("S002", "R004"));
+			Press(lines, -1, 2);
+			Quantity(lines, "S002", 10);
+			Quantity(lines, "R004", 400);
+			Ui.Click(editor, "save");
+			Assert.Empty(Ui.Messages);
+			int id = (int)Ui.Rows("select id from production_jobforms where description='JF-T1' order by id desc").Rows[0][0];
+			Assert.Equal("R004:400:0 S001:40:0 S002:10:0", Lines(id));
+
+			Ui.Click(editor, "modify");
+			Ui.Get<MemoEdit>(editor, "mmeDescription").Text = "JF-T1 改";
+			Quantity(lines, "S001", 45);
+			Ui.Dialogs.Enqueue(Pick("XS000001"));
+			Press(lines, Row(lines, "S001"), 15);
+			Focus(lines, Row(lines, "R004"));
+			typeof(Control).GetMethod("OnKeyDown", Hidden).Invoke(lines.GridControl, new object[] {new KeyEventArgs(Keys.Delete)});
+			Assert.Equal("R004:400:0 S001:40:0 S002:10:0".Substring(11), Lines(id));
+			Ui.Click(editor, "save");
+			Assert.Equal("S001:45:1 S002:10:0", Lines(id));
+			DataRow header = Ui.Rows("select * from production_jobforms where id=@p0", id).Rows[0];
+			Assert.Equal("JF-T1 改", header["description"]);
+			Assert.Equal(DateTime.Today, header["formdate"]);
+			Assert.Equal(new string[] {"您确定要删除当前明细吗?"}, Ui.Messages.ToArray());
+			main.Close();
+		}
+	
+		[Fact]
+		public void JobsAreBrowsedByNumberAndDeletedWithTheirRowsFromTheEditorAndTheList()
+		{
+			Shell.MainForm main = Ui.Start();
+			int line1, line2;
+			int first = PlannedJob("JFT-N1", out line1), second = PlannedJob("JFT-N2", out line2);
+			Assert.Equal("1,1,1,0,1,1", Left(first, line1));
+			Form list = Ui.Open(main, "工作单");
+			Select(list, "JFT-N1");
+			Form editor = Ui.Click(list, "modify");
+			Assert.Equal("JFT-N1", No(editor));
+			Ui.Click(editor, "cancel");
+			DataTable all = Ui.Rows("select formno from production_jobforms order by formno");
+			Ui.Click(editor, "next");
+			Assert.Equal("JFT-N2", No(editor));
+			Ui.Click(editor, "prev");
+			Assert.Equal("JFT-N1", No(editor));
+			Ui.Click(editor, "first");
+			Assert.Equal(all.Rows[0][0], No(editor));
+			Ui.Click(editor, "last");
+			Assert.Equal(all.Rows[all.Rows.Count - 1][0], No(editor));
+			editor.Close();
+
+			Select(list, "JFT-N1");
+			editor = Ui.Click(list, "modify");
+			Ui.Click(editor, "cancel");
+			Ui.Click(editor, "delete");
+			Assert.Equal("0,0,0,0,0,0", Left(first, line1));
+			Assert.Equal("JFT-N2", No(editor));
+			editor.Close();
+			Select(list, "JFT-N2");
+			Ui.Click(list, "delete");
+			Assert.Equal("0,0,0,0,0,0", Left(second, line2));
+			main.Close();
+		}
+	
+		[Fact]
+		public void AJobIsCheckedAndUncheckedFromTheEditorAndTheList()
+		{
+			Shell.MainForm main = Ui.Start();
+			int line, id = PlannedJob("JFT-C1", out line);
+			Form list = Ui.Open(main, "工作单");
+			Form editor = Open(list, "JFT-C1");
+			Ui.Click(editor, "check");
+			Assert.True(IsChecked(id));
+			Assert.Equal(0, Ui.Get<RadioGroup>(editor, "rbgChecked").SelectedIndex);
+			Assert.Equal("反审核", Ui.Get<ToolBar>(editor, "toolBar1").Buttons[7].Text);
+			Ui.Click(editor, "check");
+			Assert.False(IsChecked(id));
+			Assert.Equal(1, Ui.Get<RadioGroup>(editor, "rbgChecked").SelectedIndex);
+			editor.Close();
+			Select(list, "JFT-C1");
+			Ui.Click(list, "check");
+			Assert.True(IsChecked(id));
+			Ui.Click(list, "check");
+			Assert.False(IsChecked(id));
+			Assert.Empty(Ui.Messages);
+			main.Close();
+		}
+
+		[Fact]
+		public void UncheckingIsRefusedWhileDocumentsReferToTheJobAndAClosedJobIsRefused()
+		{
+			Shell.MainForm main = Ui.Start();
+			int line, id = PlannedJob("JFT-C2", out line);
+			DbCommon.clsDbCommon db = new DbCommon.clsDbCommon();
+			db.ExecuteNonQuery("update production_jobforms set checked=1 where id=@p0", id);
+			object step = Ui.Rows("select id from production_jobformdetails where jobmrpid in (select id from production_jobmrps where jobid=@p0)", id).Rows[0][0];
+			Form list = Ui.Open(main, "工作单");
+			Form editor = Open(list, "JFT-C2");
+			string[] refer = {
+				"insert into production_processformdetails(formid,jobdetailid) values(0,@p0)",
+				"insert into production_commissionformdetails(formid,jobdetailid) values(0,@p0)",
+				"insert into purchase_requestforms(formno,jobid) values('JFT-C2',@p1)"};
+			foreach(string sql in refer)
+			{
+				db.ExecuteNonQuery(sql, step, id);
+				Ui.Click(editor, "check");
+				Select(list, "JFT-C2");
+				Ui.Click(list, "check");
+				Assert.True(IsChecked(id));
+				db.ExecuteNonQuery("delete from production_processformdetails where jobdetailid=@p0;delete from production_commissionformdetails where jobdetailid=@p0;delete from purchase_requestforms where jobid=@p1", step, id);
+			}
+			db.ExecuteNonQuery("update production_jobforms set closed=1 where id=@p0", id);
+			Ui.Click(editor, "check");
+			Select(list, "JFT-C2");
+			Ui.Click(list, "check");
+			Assert.True(IsChecked(id));
+			Assert.Equal(new string[] {"工作单已有加工单,不可反审核!", "工作单已有加工单,不可反审核!", "工作单已有委外加工单,不可反审核!", "工作单已有委外加工单,不可反审核!",
+				"工作单已转请购单,不可反审核!", "工作单已转请购单,不可反审核!", "工作单已结案,不可审核或反审核!", "工作单已结案,不可审核或反审核!"}, Ui.Messages.ToArray());
+			main.Close();
+		}
+	}
+}
