@@ -89,6 +89,50 @@ namespace Tests
 		}
 
 		/// <summary>
+		/// A job whose MRP makes 10 of this product from 10 of S001 and buys 40 of R004.
+		/// </summary>
+		private static int JobWithMrp(string formNO, int product)
+		{
+			int id = Job(formNO);
+			new DbCommon.clsDbCommon().ExecuteNonQuery("insert into production_jobdetails(jobid,materialid,quantity,deliverydate) values(@p0,@p1,10,localtimestamp);"
+				+ "insert into production_jobmrps(jobid,jobdetailid,materialid,quantity,manufactureqty) values(@p0,currval('production_jobdetails_id_seq'),@p1,10,10);"
+				+ "insert into production_jobmrps(jobid,jobdetailid,parentid,materialid,quantity,manufactureqty) values(@p0,currval('production_jobdetails_id_seq'),currval('production_jobmrps_id_seq'),2,10,10);"
+				+ "insert into production_jobmrps(jobid,jobdetailid,parentid,materialid,quantity,purchaseqty) select @p0,jobdetailid,parentid,8,40,40 from production_jobmrps where id=currval('production_jobmrps_id_seq')", id, product);
+			return id;
+		}
+
+		/// <summary>
+		/// Double-clicks a cell of a grid.
+		/// </summary>
+		private static void DoubleClick(GridView view, int row, int column)
+		{
+			view.GridControl.CurrentCell = view.GridControl.Rows[row].Cells[column];
+			typeof(DataGridView).GetMethod("OnCellDoubleClick", Hidden).Invoke(view.GridControl, new object[] {new DataGridViewCellEventArgs(column, row)});
+			Ui.Check();
+		}
+
+		/// <summary>
+		/// A drill-down action: the dialog's open quantities (this column) add up to the figure
+		/// double-clicked, and the line of this number shows this open quantity.
+		/// </summary>
+		private static Action<Form> Sums(Type type, int column, object total, string formNO, decimal open)
+		{
+			return delegate(Form f)
+			{
+				Assert.IsType(type, f);
+				DataRow[] rows = ((DataTable)Ui.Get<GridControl>(f, "gridControl1").DataSource).Select();
+				Assert.Equal(Convert.ToDecimal(total), rows.Sum(r => (decimal)r[column]));
+				Assert.Equal(open, rows.Single(r => r[0].ToString() == formNO)[column]);
+			};
+		}
+
+		private static string Steps(int id)
+		{
+			DataTable t = Ui.Rows("select m.materialno,w.wpno,a.manufactureqty,a.commissionqty from production_jobformdetails a join production_jobmrps b on a.jobmrpid=b.id join pbom_materials m on b.materialid=m.id join engineering_workingprocedures w on a.wpid=w.id where b.jobid=@p0 order by m.materialno,w.wpno", id);
+			return string.Join(" ", t.Rows.Cast<DataRow>().Select(r => r[0] + ":" + r[1] + ":" + ((decimal)r[2]).ToString("0") + ":" + ((decimal)r[3]).ToString("0")));
+		}
+
+		/// <summary>
 		/// What is left of a job: its header, lines, MRP rows, steps and order links, and whether
 		/// its order line is still planned.
 		/// </summary>
@@ -281,6 +325,84 @@ namespace Tests
 			Assert.True(IsChecked(id));
 			Assert.Equal(new string[] {"工作单已有加工单,不可反审核!", "工作单已有加工单,不可反审核!", "工作单已有委外加工单,不可反审核!", "工作单已有委外加工单,不可反审核!",
 				"工作单已转请购单,不可反审核!", "工作单已转请购单,不可反审核!", "工作单已结案,不可审核或反审核!", "工作单已结案,不可审核或反审核!"}, Ui.Messages.ToArray());
+			main.Close();
+		}
+	
+		[Fact]
+		public void TheTabsShowTheOrderLinesTheMrpAndTheStepsWhichAreEditedWithTheJob()
+		{
+			Shell.MainForm main = Ui.Start();
+			int line, id = PlannedJob("JFT-T1", out line);
+			Form editor = Open(Ui.Open(main, "工作单"), "JFT-T1");
+			GridView orders = Ui.Get<GridView>(editor, "gvwOrderDetails"), mrp = Ui.Get<GridView>(editor, "gvwMRP"), steps = Ui.Get<GridView>(editor, "gvwJobFormDetails");
+			Assert.Equal("XS000001 东方电器 P002", string.Join(" ", new int[] {0, 1, 2}.Select(i => orders.GetRowCellValue(0, orders.Columns[i]))));
+			Assert.Equal("P002->台灯 TD-1 黑色", mrp.GetRowCellValue(0, mrp.Columns[0]));
+			Assert.Equal("装配", steps.GetRowCellValue(0, steps.Columns[3]));
+			Assert.False(steps.OptionsBehavior.Editable);
+			Ui.Click(editor, "modify");
+			Assert.True(steps.OptionsBehavior.Editable);
+			steps.SetRowCellValue(0, steps.Columns[5], 3);
+			steps.SetRowCellValue(0, steps.Columns[6], 2);
+			Ui.Click(editor, "save");
+			DataRow saved = Ui.Rows("select * from production_jobformdetails where jobmrpid in (select id from production_jobmrps where jobid=@p0)", id).Rows[0];
+			Assert.Equal(3m, saved["manufactureqty"]);
+			Assert.Equal(2m, saved["commissionqty"]);
+			Assert.Equal(3m, steps.GetRowCellValue(0, steps.Columns[5]));
+			main.Close();
+		}
+	
+		[Fact]
+		public void StepsAreGeneratedFromTheRoutingsOfTheMrpRowsToMake()
+		{
+			Shell.MainForm main = Ui.Start();
+			int id = JobWithMrp("JFT-G1", 1);
+			new DbCommon.clsDbCommon().ExecuteNonQuery("insert into production_jobformdetails(jobmrpid,wpid,quantity) select id,3,1 from production_jobmrps where jobid=@p0", id);
+			Form editor = Open(Ui.Open(main, "工作单"), "JFT-G1");
+			Ui.Click(editor, "JobFormDetails");
+			Assert.Equal("P001:WP01:10:0 P001:WP05:10:0 S001:WP02:10:0 S001:WP04:0:10", Steps(id));
+			Assert.Equal(4, Ui.Get<GridView>(editor, "gvwJobFormDetails").RowCount);
+			main.Close();
+		}
+
+		[Fact]
+		public void GeneratingStepsIsRefusedForACheckedJobAndStopsAtAnUncheckedRouting()
+		{
+			Shell.MainForm main = Ui.Start();
+			int id = JobWithMrp("JFT-G2", 1);
+			JobWithMrp("JFT-G3", 9);
+			new DbCommon.clsDbCommon().ExecuteNonQuery("update production_jobforms set checked=1 where id=@p0", id);
+			Form list = Ui.Open(main, "工作单");
+			Ui.Click(Open(list, "JFT-G2"), "JobFormDetails");
+			Ui.Click(Open(list, "JFT-G3"), "JobFormDetails");
+			Assert.Equal("", Steps(id));
+			Assert.Equal(new string[] {"单据已审核,不可修改!", "重新生成将删除现有的制造明细,您确定要生成制造明细吗?", "P002 台灯 的制程未审核。制造明细生成失败!"}, Ui.Messages.ToArray());
+			main.Close();
+		}
+	
+		[Fact]
+		public void DoubleClickingAnOpenQuantityListsWhatItSums()
+		{
+			Shell.MainForm main = Ui.Start();
+			int id = JobWithMrp("JFT-D1", 1);
+			new DbCommon.clsDbCommon().ExecuteNonQuery("update production_jobforms set checked=1 where id=@p0;"
+				+ "insert into production_jobformdetails(jobmrpid,wpid,quantity,manufactureqty) select id,1,10,10 from production_jobmrps where jobid=@p0 and parentid=0;"
+				+ "insert into production_processformdetails(formid,jobdetailid,quantity) values(0,currval('production_jobformdetails_id_seq'),10);"
+				+ "insert into stock_workshopdeliverydetails(processitemid,materialid,quantity) values(currval('production_processformdetails_id_seq'),1,3);"
+				+ "insert into stock_batchmaterialrequisitiondetails(processitemid,materialid,quantity) values(currval('production_processformdetails_id_seq'),8,15);"
+				+ "insert into stock_batchmaterialreturndetails(processitemid,materialid,quantity) values(currval('production_processformdetails_id_seq'),8,5);"
+				+ "insert into purchase_requestforms(formno,formtype) values('JFT-D1',1);insert into purchase_requestformdetails(formid,materialid,quantity) values(currval('purchase_requestforms_id_seq'),8,2)", id);
+			Form editor = Open(Ui.Open(main, "工作单"), "JFT-D1");
+			GridView lines = Ui.Get<GridView>(editor, "gvwJobDetails"), mrp = Ui.Get<GridView>(editor, "gvwMRP");
+			Ui.Dialogs.Enqueue(Sums(typeof(Production.ShowUnShipped), 7, lines.GetRowCellValue(0, lines.Columns[6]), "XS000001", 85));
+			DoubleClick(lines, 0, 6);
+			Ui.Dialogs.Enqueue(Sums(typeof(Production.ShowUnManufactured), 6, lines.GetRowCellValue(0, lines.Columns[8]), "JFT-D1", 7));
+			DoubleClick(lines, 0, 8);
+			int r004 = Enumerable.Range(0, mrp.RowCount).Single(i => mrp.GetRowCellValue(i, mrp.Columns[9]).Equals(8));
+			Ui.Dialogs.Enqueue(Sums(typeof(Production.ShowUnPurchased), 7, mrp.GetRowCellValue(r004, mrp.Columns[5]), "JFT-D1", 200));
+			DoubleClick(mrp, r004, 5);
+			Ui.Dialogs.Enqueue(Sums(typeof(Production.ShowUnDrawed), 7, mrp.GetRowCellValue(r004, mrp.Columns[6]), "JFT-D1", 30));
+			DoubleClick(mrp, r004, 6);
+			Assert.Empty(Ui.Dialogs);
 			main.Close();
 		}
 	}
