@@ -12,6 +12,10 @@ namespace Tests
 {
 	public class JobFormTests
 	{
+		/// <summary>
+		/// Form numbers (and descriptions) of this run.
+		/// </summary>
+		private static readonly string R = "JF" + DateTime.Now.Ticks / 10000000 % 1000000;
 		private static readonly BindingFlags Hidden = BindingFlags.NonPublic | BindingFlags.Instance;
 
 		/// <summary>
@@ -199,13 +203,13 @@ namespace Tests
 		{
 			Shell.MainForm main = Ui.Start();
 			// The sales module has planned order line 1 (P001) into a checked job.
-			new DbCommon.clsDbCommon().ExecuteNonQuery("insert into production_jobforms(formno,checked) values('JFT-SO',1);insert into production_jobdetails(jobid,materialid,quantity,orderdetailid) select id,1,100,1 from production_jobforms where formno='JFT-SO'");
+			new DbCommon.clsDbCommon().ExecuteNonQuery("insert into production_jobforms(formno,checked) values(@p0,1);insert into production_jobdetails(jobid,materialid,quantity,orderdetailid) values(currval('production_jobforms_id_seq'),1,100,1)", R + "-SO");
 			Form editor = Ui.Click(Ui.Open(main, "工作单"), "new");
 			Assert.IsType<Production.JobForm>(editor);
 			Ui.Get<ComboBoxEdit>(editor, "cbeFormTypes").SelectedIndex = 0;
 			Ui.Get<ComboBox>(editor, "cboWorkCenters").SelectedIndex = 1;
 			Ui.Get<ComboBox>(editor, "cboStorehouses").SelectedIndex = 2;
-			Ui.Get<MemoEdit>(editor, "mmeDescription").Text = "JF-T1";
+			Ui.Get<MemoEdit>(editor, "mmeDescription").Text = R;
 			GridView lines = Ui.Get<GridView>(editor, "gvwJobDetails");
 			Type(lines, -1, 2, "S001");
 			Quantity(lines, "S001", 40);
@@ -215,11 +219,11 @@ namespace Tests
 			Quantity(lines, "R004", 400);
 			Ui.Click(editor, "save");
 			Assert.Empty(Ui.Messages);
-			int id = (int)Ui.Rows("select id from production_jobforms where description='JF-T1' order by id desc").Rows[0][0];
+			int id = (int)Ui.Rows("select id from production_jobforms where description=@p0", R).Rows[0][0];
 			Assert.Equal("R004:400:0 S001:40:0 S002:10:0", Lines(id));
 
 			Ui.Click(editor, "modify");
-			Ui.Get<MemoEdit>(editor, "mmeDescription").Text = "JF-T1 改";
+			Ui.Get<MemoEdit>(editor, "mmeDescription").Text = R + " 改";
 			Quantity(lines, "S001", 45);
 			Ui.Dialogs.Enqueue(Pick("XS000001"));
 			Press(lines, Row(lines, "S001"), 15);
@@ -229,7 +233,7 @@ namespace Tests
 			Ui.Click(editor, "save");
 			Assert.Equal("S001:45:1 S002:10:0", Lines(id));
 			DataRow header = Ui.Rows("select * from production_jobforms where id=@p0", id).Rows[0];
-			Assert.Equal("JF-T1 改", header["description"]);
+			Assert.Equal(R + " 改", header["description"]);
 			Assert.Equal(DateTime.Today, header["formdate"]);
 			Assert.Equal(new string[] {"您确定要删除当前明细吗?"}, Ui.Messages.ToArray());
 			main.Close();
@@ -240,32 +244,32 @@ namespace Tests
 		{
 			Shell.MainForm main = Ui.Start();
 			int line1, line2;
-			int first = PlannedJob("JFT-N1", out line1), second = PlannedJob("JFT-N2", out line2);
+			int first = PlannedJob(R + "-N1", out line1), second = PlannedJob(R + "-N2", out line2);
 			Assert.Equal("1,1,1,0,1,1", Left(first, line1));
 			Form list = Ui.Open(main, "工作单");
-			Select(list, "JFT-N1");
+			Select(list, R + "-N1");
 			Form editor = Ui.Click(list, "modify");
-			Assert.Equal("JFT-N1", No(editor));
+			Assert.Equal(R + "-N1", No(editor));
 			Ui.Click(editor, "cancel");
 			DataTable all = Ui.Rows("select formno from production_jobforms order by formno");
 			Ui.Click(editor, "next");
-			Assert.Equal("JFT-N2", No(editor));
+			Assert.Equal(R + "-N2", No(editor));
 			Ui.Click(editor, "prev");
-			Assert.Equal("JFT-N1", No(editor));
+			Assert.Equal(R + "-N1", No(editor));
 			Ui.Click(editor, "first");
 			Assert.Equal(all.Rows[0][0], No(editor));
 			Ui.Click(editor, "last");
 			Assert.Equal(all.Rows[all.Rows.Count - 1][0], No(editor));
 			editor.Close();
 
-			Select(list, "JFT-N1");
+			Select(list, R + "-N1");
 			editor = Ui.Click(list, "modify");
 			Ui.Click(editor, "cancel");
 			Ui.Click(editor, "delete");
 			Assert.Equal("0,0,0,0,0,0", Left(first, line1));
-			Assert.Equal("JFT-N2", No(editor));
+			Assert.Equal(R + "-N2", No(editor));
 			editor.Close();
-			Select(list, "JFT-N2");
+			Select(list, R + "-N2");
 			Ui.Click(list, "delete");
 			Assert.Equal("0,0,0,0,0,0", Left(second, line2));
 			main.Close();
@@ -275,9 +279,9 @@ namespace Tests
 		public void AJobIsCheckedAndUncheckedFromTheEditorAndTheList()
 		{
 			Shell.MainForm main = Ui.Start();
-			int line, id = PlannedJob("JFT-C1", out line);
+			int line, id = PlannedJob(R + "-C1", out line);
 			Form list = Ui.Open(main, "工作单");
-			Form editor = Open(list, "JFT-C1");
+			Form editor = Open(list, R + "-C1");
 			Ui.Click(editor, "check");
 			Assert.True(IsChecked(id));
 			Assert.Equal(0, Ui.Get<RadioGroup>(editor, "rbgChecked").SelectedIndex);
@@ -286,7 +290,7 @@ namespace Tests
 			Assert.False(IsChecked(id));
 			Assert.Equal(1, Ui.Get<RadioGroup>(editor, "rbgChecked").SelectedIndex);
 			editor.Close();
-			Select(list, "JFT-C1");
+			Select(list, R + "-C1");
 			Ui.Click(list, "check");
 			Assert.True(IsChecked(id));
 			Ui.Click(list, "check");
@@ -299,28 +303,28 @@ namespace Tests
 		public void UncheckingIsRefusedWhileDocumentsReferToTheJobAndAClosedJobIsRefused()
 		{
 			Shell.MainForm main = Ui.Start();
-			int line, id = PlannedJob("JFT-C2", out line);
+			int line, id = PlannedJob(R + "-C2", out line);
 			DbCommon.clsDbCommon db = new DbCommon.clsDbCommon();
 			db.ExecuteNonQuery("update production_jobforms set checked=1 where id=@p0", id);
 			object step = Ui.Rows("select id from production_jobformdetails where jobmrpid in (select id from production_jobmrps where jobid=@p0)", id).Rows[0][0];
 			Form list = Ui.Open(main, "工作单");
-			Form editor = Open(list, "JFT-C2");
+			Form editor = Open(list, R + "-C2");
 			string[] refer = {
 				"insert into production_processformdetails(formid,jobdetailid) values(0,@p0)",
 				"insert into production_commissionformdetails(formid,jobdetailid) values(0,@p0)",
-				"insert into purchase_requestforms(formno,jobid) values('JFT-C2',@p1)"};
+				"insert into purchase_requestforms(formno,jobid) values(@p2,@p1)"};
 			foreach(string sql in refer)
 			{
-				db.ExecuteNonQuery(sql, step, id);
+				db.ExecuteNonQuery(sql, step, id, R);
 				Ui.Click(editor, "check");
-				Select(list, "JFT-C2");
+				Select(list, R + "-C2");
 				Ui.Click(list, "check");
 				Assert.True(IsChecked(id));
 				db.ExecuteNonQuery("delete from production_processformdetails where jobdetailid=@p0;delete from production_commissionformdetails where jobdetailid=@p0;delete from purchase_requestforms where jobid=@p1", step, id);
 			}
 			db.ExecuteNonQuery("update production_jobforms set closed=1 where id=@p0", id);
 			Ui.Click(editor, "check");
-			Select(list, "JFT-C2");
+			Select(list, R + "-C2");
 			Ui.Click(list, "check");
 			Assert.True(IsChecked(id));
 			Assert.Equal(new string[] {"工作单已有加工单,不可反审核!", "工作单已有加工单,不可反审核!", "工作单已有委外加工单,不可反审核!", "工作单已有委外加工单,不可反审核!",
@@ -332,8 +336,8 @@ namespace Tests
 		public void TheTabsShowTheOrderLinesTheMrpAndTheStepsWhichAreEditedWithTheJob()
 		{
 			Shell.MainForm main = Ui.Start();
-			int line, id = PlannedJob("JFT-T1", out line);
-			Form editor = Open(Ui.Open(main, "工作单"), "JFT-T1");
+			int line, id = PlannedJob(R + "-T1", out line);
+			Form editor = Open(Ui.Open(main, "工作单"), R + "-T1");
 			GridView orders = Ui.Get<GridView>(editor, "gvwOrderDetails"), mrp = Ui.Get<GridView>(editor, "gvwMRP"), steps = Ui.Get<GridView>(editor, "gvwJobFormDetails");
 			Assert.Equal("XS000001 东方电器 P002", string.Join(" ", new int[] {0, 1, 2}.Select(i => orders.GetRowCellValue(0, orders.Columns[i]))));
 			Assert.Equal("P002->台灯 TD-1 黑色", mrp.GetRowCellValue(0, mrp.Columns[0]));
@@ -355,9 +359,9 @@ namespace Tests
 		public void StepsAreGeneratedFromTheRoutingsOfTheMrpRowsToMake()
 		{
 			Shell.MainForm main = Ui.Start();
-			int id = JobWithMrp("JFT-G1", 1);
+			int id = JobWithMrp(R + "-G1", 1);
 			new DbCommon.clsDbCommon().ExecuteNonQuery("insert into production_jobformdetails(jobmrpid,wpid,quantity) select id,3,1 from production_jobmrps where jobid=@p0", id);
-			Form editor = Open(Ui.Open(main, "工作单"), "JFT-G1");
+			Form editor = Open(Ui.Open(main, "工作单"), R + "-G1");
 			Ui.Click(editor, "JobFormDetails");
 			Assert.Equal("P001:WP01:10:0 P001:WP05:10:0 S001:WP02:10:0 S001:WP04:0:10", Steps(id));
 			Assert.Equal(4, Ui.Get<GridView>(editor, "gvwJobFormDetails").RowCount);
@@ -368,12 +372,12 @@ namespace Tests
 		public void GeneratingStepsIsRefusedForACheckedJobAndStopsAtAnUncheckedRouting()
 		{
 			Shell.MainForm main = Ui.Start();
-			int id = JobWithMrp("JFT-G2", 1);
-			JobWithMrp("JFT-G3", 9);
+			int id = JobWithMrp(R + "-G2", 1);
+			JobWithMrp(R + "-G3", 9);
 			new DbCommon.clsDbCommon().ExecuteNonQuery("update production_jobforms set checked=1 where id=@p0", id);
 			Form list = Ui.Open(main, "工作单");
-			Ui.Click(Open(list, "JFT-G2"), "JobFormDetails");
-			Ui.Click(Open(list, "JFT-G3"), "JobFormDetails");
+			Ui.Click(Open(list, R + "-G2"), "JobFormDetails");
+			Ui.Click(Open(list, R + "-G3"), "JobFormDetails");
 			Assert.Equal("", Steps(id));
 			Assert.Equal(new string[] {"单据已审核,不可修改!", "重新生成将删除现有的制造明细,您确定要生成制造明细吗?", "P002 台灯 的制程未审核。制造明细生成失败!"}, Ui.Messages.ToArray());
 			main.Close();
@@ -383,24 +387,24 @@ namespace Tests
 		public void DoubleClickingAnOpenQuantityListsWhatItSums()
 		{
 			Shell.MainForm main = Ui.Start();
-			int id = JobWithMrp("JFT-D1", 1);
+			int id = JobWithMrp(R + "-D1", 1);
 			new DbCommon.clsDbCommon().ExecuteNonQuery("update production_jobforms set checked=1 where id=@p0;"
 				+ "insert into production_jobformdetails(jobmrpid,wpid,quantity,manufactureqty) select id,1,10,10 from production_jobmrps where jobid=@p0 and parentid=0;"
 				+ "insert into production_processformdetails(formid,jobdetailid,quantity) values(0,currval('production_jobformdetails_id_seq'),10);"
 				+ "insert into stock_workshopdeliverydetails(processitemid,materialid,quantity) values(currval('production_processformdetails_id_seq'),1,3);"
 				+ "insert into stock_batchmaterialrequisitiondetails(processitemid,materialid,quantity) values(currval('production_processformdetails_id_seq'),8,15);"
 				+ "insert into stock_batchmaterialreturndetails(processitemid,materialid,quantity) values(currval('production_processformdetails_id_seq'),8,5);"
-				+ "insert into purchase_requestforms(formno,formtype) values('JFT-D1',1);insert into purchase_requestformdetails(formid,materialid,quantity) values(currval('purchase_requestforms_id_seq'),8,2)", id);
-			Form editor = Open(Ui.Open(main, "工作单"), "JFT-D1");
+				+ "insert into purchase_requestforms(formno,formtype) values(@p1,1);insert into purchase_requestformdetails(formid,materialid,quantity) values(currval('purchase_requestforms_id_seq'),8,2)", id, R + "-D1");
+			Form editor = Open(Ui.Open(main, "工作单"), R + "-D1");
 			GridView lines = Ui.Get<GridView>(editor, "gvwJobDetails"), mrp = Ui.Get<GridView>(editor, "gvwMRP");
 			Ui.Dialogs.Enqueue(Sums(typeof(Production.ShowUnShipped), 7, lines.GetRowCellValue(0, lines.Columns[6]), "XS000001", 85));
 			DoubleClick(lines, 0, 6);
-			Ui.Dialogs.Enqueue(Sums(typeof(Production.ShowUnManufactured), 6, lines.GetRowCellValue(0, lines.Columns[8]), "JFT-D1", 7));
+			Ui.Dialogs.Enqueue(Sums(typeof(Production.ShowUnManufactured), 6, lines.GetRowCellValue(0, lines.Columns[8]), R + "-D1", 7));
 			DoubleClick(lines, 0, 8);
 			int r004 = Enumerable.Range(0, mrp.RowCount).Single(i => mrp.GetRowCellValue(i, mrp.Columns[9]).Equals(8));
-			Ui.Dialogs.Enqueue(Sums(typeof(Production.ShowUnPurchased), 7, mrp.GetRowCellValue(r004, mrp.Columns[5]), "JFT-D1", 200));
+			Ui.Dialogs.Enqueue(Sums(typeof(Production.ShowUnPurchased), 7, mrp.GetRowCellValue(r004, mrp.Columns[5]), R + "-D1", 200));
 			DoubleClick(mrp, r004, 5);
-			Ui.Dialogs.Enqueue(Sums(typeof(Production.ShowUnDrawed), 7, mrp.GetRowCellValue(r004, mrp.Columns[6]), "JFT-D1", 30));
+			Ui.Dialogs.Enqueue(Sums(typeof(Production.ShowUnDrawed), 7, mrp.GetRowCellValue(r004, mrp.Columns[6]), R + "-D1", 30));
 			DoubleClick(mrp, r004, 6);
 			Assert.Empty(Ui.Dialogs);
 			main.Close();
