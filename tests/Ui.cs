@@ -5,6 +5,8 @@ using System.Reflection;
 using System.Windows.Forms;
 using DbCommon;
 
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Tests
 {
 	/// <summary>
@@ -20,13 +22,14 @@ namespace Tests
 		public static Shell.MainForm Start()
 		{
 			if(watcher == null)
-			{
 				Shell.Program.Configure();
-				watcher = new Timer();
-				watcher.Interval = 50;
-				watcher.Tick += delegate { CloseMessageBoxes(); };
-				watcher.Start();
-			}
+			else
+				watcher.Dispose();
+			// A timer ticks only on the thread that made it, and each test may run on another.
+			watcher = new Timer();
+			watcher.Interval = 50;
+			watcher.Tick += delegate { CloseMessageBoxes(); };
+			watcher.Start();
 			Messages.Clear();
 			Answers.Clear();
 			Shell.MainForm main = new Shell.MainForm();
