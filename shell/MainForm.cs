@@ -20,6 +20,7 @@ namespace Shell
 			ToolStripMenuItem production = new ToolStripMenuItem("生产管理");
 			production.DropDownItems.Add(Item("工作中心", typeof(Production.WorkCenters)));
 			production.DropDownItems.Add(Item("单据头码", typeof(Production.FormNOPrefixes)));
+			production.DropDownItems.Add(Item("委外单价管理", typeof(Production.CommissionPrices)));
 			menuStrip1.Items.Add(production);
 			MainMenuStrip = menuStrip1;
 			Controls.Add(menuStrip1);

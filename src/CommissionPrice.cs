@@ -897,8 +897,7 @@ namespace Production
 		#region 各类事件相应方法
 		/// <summary>
 		/// When focus leaves the field, the typed material number is resolved to its id and the
-		/// detail fields are filled in. An unknown number changes nothing, so the Tag keeps the
-		/// last resolved id.
+		/// detail fields are filled in. An unknown number clears the field.
 		/// </summary>
 		private void bteMaterialNO_Validating(object sender, System.ComponentModel.CancelEventArgs e)
 		{
@@ -907,7 +906,7 @@ namespace Production
 			DbCommon.clsDbCommon db=new DbCommon.clsDbCommon();
 			System.Data.DataSet DS=db.GetCachedDataset(strSql);
 			if(DS==null) return;
-			if(DS.Tables[0].Rows.Count==0) return;
+			if(DS.Tables[0].Rows.Count==0) DS.Tables[0].Rows.Add(DS.Tables[0].NewRow());
 			bteMaterialNO.Tag=DS.Tables[0].Rows[0]["id"].ToString();
 			bteMaterialNO.Text=DS.Tables[0].Rows[0]["materialno"].ToString();
 			txtMaterialName.Text=DS.Tables[0].Rows[0]["materialname"].ToString();
@@ -981,8 +980,7 @@ namespace Production
 		}
 
 		/// <summary>
-		/// Resolves a typed supplier number to its id. An unknown number leaves the previous Tag
-		/// and name in place.
+		/// Resolves a typed supplier number to its id. An unknown number clears the field.
 		/// </summary>
 		private void bteSupplierNO_Validating(object sender, System.ComponentModel.CancelEventArgs e)
 		{
@@ -991,7 +989,7 @@ namespace Production
 			DbCommon.clsDbCommon db=new DbCommon.clsDbCommon();
 			System.Data.DataSet DS=db.GetCachedDataset(strSql);
 			if(DS==null) return;
-			if(DS.Tables[0].Rows.Count==0) return;
+			if(DS.Tables[0].Rows.Count==0) DS.Tables[0].Rows.Add(DS.Tables[0].NewRow());
 			bteSupplierNO.Tag=DS.Tables[0].Rows[0]["id"].ToString();
 			bteSupplierNO.Text=DS.Tables[0].Rows[0]["supplierno"].ToString();
 			txtSupplierName.Text=DS.Tables[0].Rows[0]["suppliername"].ToString();

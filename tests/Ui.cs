@@ -17,6 +17,7 @@ namespace Tests
 	{
 		public static List<string> Messages = new List<string>();
 		public static Queue<DialogResult> Answers = new Queue<DialogResult>();
+		public static Queue<Action<Form>> Dialogs = new Queue<Action<Form>>();
 		private static Timer watcher;
 
 		public static Shell.MainForm Start()
@@ -32,6 +33,7 @@ namespace Tests
 			watcher.Start();
 			Messages.Clear();
 			Answers.Clear();
+			Dialogs.Clear();
 			Shell.MainForm main = new Shell.MainForm();
 			main.Show();
 			Application.DoEvents();
@@ -42,10 +44,13 @@ namespace Tests
 		{
 			foreach(Form f in new List<Form>(EnumerateForms()))
 			{
-				if(f.GetType().Name != "MessageBoxForm")
-					continue;
-				Messages.Add((string)Field(f, "msgbox_text"));
-				f.DialogResult = Answers.Count > 0 ? Answers.Dequeue() : DialogResult.Yes;
+				if(f.GetType().Name == "MessageBoxForm")
+				{
+					Messages.Add((string)Field(f, "msgbox_text"));
+					f.DialogResult = Answers.Count > 0 ? Answers.Dequeue() : DialogResult.Yes;
+				}
+				else if(f.Modal && f.Visible && Dialogs.Count > 0)
+					Dialogs.Dequeue()(f);
 			}
 		}
 
@@ -83,6 +88,41 @@ namespace Tests
 					return form.MdiParent == null ? form : form.MdiParent.ActiveMdiChild;
 				}
 			throw new Exception("no button " + tag);
+		}
+
+		/// <summary>
+		/// In a picker, selects the rows whose column has one of these values and confirms.
+		/// </summary>
+		public static Action<Form> Pick(string column, params string[] values)
+		{
+			return delegate(Form f)
+			{
+				DataGridView grid = (DataGridView)Field(f, "grid");
+				grid.ClearSelection();
+				foreach(DataGridViewRow r in grid.Rows)
+					if(Array.IndexOf(values, r.Cells[column].Value.ToString()) >= 0)
+						r.Selected = true;
+				f.DialogResult = DialogResult.OK;
+			};
+		}
+
+		/// <summary>
+		/// Leaves the editor as a user does, raising its Validating event.
+		/// </summary>
+		public static void Leave(Control c)
+		{
+			typeof(Control).GetMethod("OnValidating", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] {new System.ComponentModel.CancelEventArgs()});
+		}
+
+		/// <summary>
+		/// Presses the button inside a ButtonEdit.
+		/// </summary>
+		public static void PressButton(Control buttonEdit)
+		{
+			foreach(Control c in buttonEdit.Controls)
+				if(c is Button)
+					((Button)c).PerformClick();
+			Application.DoEvents();
 		}
 
 		public static object Field(object o, string name)
