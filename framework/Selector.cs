@@ -47,7 +47,8 @@ namespace CommonForms
 		public int[] LoadForm(int objectID, string filter, bool singleSelect, params object[] args)
 		{
 			grid.MultiSelect = !singleSelect;
-			ObjectList.Fill(grid, objectID, filter, args);
+			// The grid makes its columns only once the dialog is shown.
+			Load += delegate { ObjectList.Fill(grid, objectID, filter, args); };
 			if(ShowDialog() != DialogResult.OK)
 				return null;
 			return ObjectList.SelectedIDs(grid, true);
