@@ -50,21 +50,6 @@ namespace Tests
 		}
 
 		/// <summary>
-		/// A picker action: selects the rows showing these texts and confirms.
-		/// </summary>
-		private static Action<Form> Pick(params string[] texts)
-		{
-			return delegate(Form f)
-			{
-				DataGridView grid = Ui.Get<DataGridView>(f, "grid");
-				grid.ClearSelection();
-				foreach(DataGridViewRow r in grid.Rows)
-					r.Selected = r.Cells.Cast<DataGridViewCell>().Any(c => texts.Contains(c.Value.ToString()));
-				f.DialogResult = DialogResult.OK;
-			};
-		}
-
-		/// <summary>
 		/// Types the quantity of the line of this material.
 		/// </summary>
 		private static void Quantity(GridView lines, string materialNO, decimal quantity)
@@ -213,7 +198,7 @@ namespace Tests
 			GridView lines = Ui.Get<GridView>(editor, "gvwJobDetails");
 			Type(lines, -1, 2, "S001");
 			Quantity(lines, "S001", 40);
-			Ui.Dialogs.Enqueue(Pick("S002", "R004"));
+			Ui.Dialogs.Enqueue(Ui.Pick("materialno", "S002", "R004"));
 			Press(lines, -1, 2);
 			Quantity(lines, "S002", 10);
 			Quantity(lines, "R004", 400);
@@ -225,7 +210,7 @@ namespace Tests
 			Ui.Click(editor, "modify");
 			Ui.Get<MemoEdit>(editor, "mmeDescription").Text = R + " 改";
 			Quantity(lines, "S001", 45);
-			Ui.Dialogs.Enqueue(Pick("XS000001"));
+			Ui.Dialogs.Enqueue(Ui.Pick("materialno", "P001"));
 			Press(lines, Row(lines, "S001"), 15);
 			Focus(lines, Row(lines, "R004"));
 			typeof(Control).GetMethod("OnKeyDown", Hidden).Invoke(lines.GridControl, new object[] {new KeyEventArgs(Keys.Delete)});
