@@ -2069,7 +2069,7 @@ namespace Production {
 				strSql="select ptos from pbom_materials where id="+ds.Tables[0].Rows[i]["materialid"].ToString();
 				DataSet child=dbCommon.GetCachedDataset(strSql);
 				if(child==null) ptos=1;
-				if(child.Tables[0].Rows.Count==0) ptos=1;
+				else if(child.Tables[0].Rows.Count==0) ptos=1;
 				try {
 					ptos=Convert.ToDouble(child.Tables[0].Rows[0][0].ToString());
 				} catch {

@@ -1454,7 +1454,7 @@ namespace Production
                     MessageBoxButtons.OK,MessageBoxIcon.Asterisk);
 				return;
 			}
-			if(MessageBox.Show("您确定要更信当前物料计划吗?",
+			if(MessageBox.Show(Dictionary["Msg_UpdatingMRPQuery"],
 				Dictionary["Cap_OperationQuery"],MessageBoxButtons.YesNo,MessageBoxIcon.Question) !=
 				DialogResult.Yes)
 				return;
@@ -1555,7 +1555,7 @@ namespace Production
                     MessageBoxButtons.OK,MessageBoxIcon.Asterisk);
 				return;
 			}
-			if(MessageBox.Show(Dictionary["Msg_UpdatingMRPQuery"],
+			if(MessageBox.Show(Dictionary["Msg_DeletingMRPQuery"],
 				Dictionary["Cap_OperationQuery"],MessageBoxButtons.YesNo,MessageBoxIcon.Question) !=
 				DialogResult.Yes)
 				return;

@@ -185,9 +185,8 @@ namespace Production
 			if(txtRequester.Text == "")
 				return false;
 
-			// Delete then insert keeps at most one row per company, keyed by the current CompanyID
-			// even when another company is chosen.
-			string sql = "delete from production_settings where companyid=" + Global.CompanyID.ToString() + ";" 
+			// Delete then insert keeps at most one row per company, keyed by the chosen company.
+			string sql = "delete from production_settings where companyid=" + (cbeOrganization.SelectedItem as ComboItem).Value + ";" 
 				+ "insert into production_settings(rqformtype,rqorganization,requester,companyid) values(" 
 				+ (cbeFormTypes.SelectedItem as ComboItem).Value.ToString() + "," 
 				+ (cbeDepartments.SelectedItem as ComboItem).Value.ToString() + ",'" 

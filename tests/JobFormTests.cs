@@ -15,7 +15,7 @@ namespace Tests
 		/// <summary>
 		/// Form numbers (and descriptions) of this run.
 		/// </summary>
-		private static readonly string R = "JF" + DateTime.Now.Ticks / 10000000 % 1000000;
+		internal static readonly string R = "JF" + DateTime.Now.Ticks / 10000000 % 1000000;
 		private static readonly BindingFlags Hidden = BindingFlags.NonPublic | BindingFlags.Instance;
 
 		/// <summary>
@@ -59,7 +59,7 @@ namespace Tests
 					lines.SetRowCellValue(i, lines.Columns[12], quantity);
 		}
 
-		private static int Job(string formNO)
+		internal static int Job(string formNO)
 		{
 			return (int)Ui.Rows("insert into production_jobforms(formno,formtype,formdate,manufacturedate,deliverydate,workcenterid,storehouseid) values(@p0,1,localtimestamp,localtimestamp,localtimestamp,1,1) returning id", formNO).Rows[0][0];
 		}
@@ -80,13 +80,13 @@ namespace Tests
 		/// <summary>
 		/// A job whose MRP makes 10 of this product from 10 of S001 and buys 40 of R004.
 		/// </summary>
-		private static int JobWithMrp(string formNO, int product)
+		internal static int JobWithMrp(string formNO, int product)
 		{
 			int id = Job(formNO);
 			new DbCommon.clsDbCommon().ExecuteNonQuery("insert into production_jobdetails(jobid,materialid,quantity,deliverydate) values(@p0,@p1,10,localtimestamp);"
 				+ "insert into production_jobmrps(jobid,jobdetailid,materialid,quantity,manufactureqty) values(@p0,currval('production_jobdetails_id_seq'),@p1,10,10);"
-				+ "insert into production_jobmrps(jobid,jobdetailid,parentid,materialid,quantity,manufactureqty) values(@p0,currval('production_jobdetails_id_seq'),currval('production_jobmrps_id_seq'),2,10,10);"
-				+ "insert into production_jobmrps(jobid,jobdetailid,parentid,materialid,quantity,purchaseqty) select @p0,jobdetailid,parentid,8,40,40 from production_jobmrps where id=currval('production_jobmrps_id_seq')", id, product);
+				+ "insert into production_jobmrps(jobid,jobdetailid,parentid,materialid,quantity,manufactureqty) select @p0,jobdetailid,id,2,10,10 from production_jobmrps where jobid=@p0;"
+				+ "insert into production_jobmrps(jobid,jobdetailid,parentid,materialid,quantity,purchaseqty) select @p0,jobdetailid,id,8,40,40 from production_jobmrps where jobid=@p0 and parentid=0", id, product);
 			return id;
 		}
 
@@ -148,13 +148,13 @@ namespace Tests
 		/// <summary>
 		/// Opens the job of this number from the list, browsing.
 		/// </summary>
-		private static Form Open(Form list, string formNO)
+		internal static Form Open(Form list, string formNO)
 		{
 			Select(list, formNO);
 			return Ui.Click(Ui.Click(list, "modify"), "cancel");
 		}
 
-		private static bool IsChecked(int id)
+		internal static bool IsChecked(int id)
 		{
 			return (bool)Ui.Rows("select checked from production_jobforms where id=@p0", id).Rows[0][0];
 		}

@@ -63,20 +63,28 @@ namespace Tests
 			}
 		}
 
+		/// <summary>
+		/// Runs the next action on the dialog from its own message loop, not inside this tick (no
+		/// tick comes while one runs), so message boxes that the action raises are answered too.
+		/// </summary>
 		private static void Handle(Form f)
 		{
 			handled.Add(f);
-			try
+			Action<Form> action = Dialogs.Dequeue();
+			f.BeginInvoke((MethodInvoker)delegate
 			{
-				Dialogs.Dequeue()(f);
-			}
-			catch(Exception e)
-			{
-				if(failure == null)
-					failure = e;
-			}
-			if(f.Visible && f.DialogResult == DialogResult.None)
-				f.DialogResult = DialogResult.Cancel;
+				try
+				{
+					action(f);
+				}
+				catch(Exception e)
+				{
+					if(failure == null)
+						failure = e;
+				}
+				if(f.Visible && f.DialogResult == DialogResult.None)
+					f.DialogResult = DialogResult.Cancel;
+			});
 		}
 
 		/// <summary>
