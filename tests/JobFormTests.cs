@@ -394,5 +394,41 @@ namespace Tests
 			Assert.Empty(Ui.Dialogs);
 			main.Close();
 		}
+	
+		private static void Settings()
+		{
+			new DbCommon.clsDbCommon().ExecuteNonQuery("delete from production_settings where companyid=1;insert into production_settings(rqformtype,rqorganization,requester,companyid) values(1,4,@p0,1)", R);
+		}
+
+		[Fact]
+		public void ACheckedJobBecomesARequisitionOfItsRowsToBuy()
+		{
+			Shell.MainForm main = Ui.Start();
+			int id = JobWithMrp(R + "-Q1", 1);
+			new DbCommon.clsDbCommon().ExecuteNonQuery("update production_jobforms set checked=1 where id=@p0", id);
+			Settings();
+			Ui.Click(Open(Ui.Open(main, "工作单"), R + "-Q1"), "ToRequest");
+			DataRow form = Ui.Rows("select f.*,j.manufacturedate from purchase_requestforms f join production_jobforms j on f.jobid=j.id where j.id=@p0", id).Rows[0];
+			Assert.Equal("1 4 " + R + " " + ((DateTime)form["manufacturedate"]).Date, form["formtype"] + " " + form["organization"] + " " + form["requester"] + " " + form["requireddate"]);
+			DataTable lines = Ui.Rows("select d.materialid,d.quantity,d.requireddate,m.materialid as mrpmaterial,m.jobid from purchase_requestformdetails d join purchase_rqdetailstomrps l on l.rqdetailid=d.id join production_jobmrps m on l.mrpid=m.id where d.formid=@p0", form["id"]);
+			Assert.Equal("8 0.4 " + DateTime.Today + " 8 " + id, string.Join(" ", lines.Rows[0].ItemArray.Select(v => v is decimal ? ((decimal)v).ToString("0.##") : v.ToString())));
+			Assert.Equal(1, lines.Rows.Count);
+			Assert.Equal(new string[] {"您确信要转请购单吗?"}, Ui.Messages.ToArray());
+			main.Close();
+		}
+
+		[Fact]
+		public void AnUncheckedOrConvertedJobOrOneWithoutSettingsIsNotConverted()
+		{
+			Shell.MainForm main = Ui.Start();
+			int unchecked_ = JobWithMrp(R + "-Q2", 1), converted = JobWithMrp(R + "-Q3", 1), unset = JobWithMrp(R + "-Q4", 1);
+			new DbCommon.clsDbCommon().ExecuteNonQuery("update production_jobforms set checked=1 where id in (@p0,@p1);insert into purchase_requestforms(formno,jobid) values(@p2,@p0);delete from production_settings where companyid=1", converted, unset, R);
+			Form list = Ui.Open(main, "工作单");
+			foreach(string no in new string[] {"-Q2", "-Q3", "-Q4"})
+				Ui.Click(Open(list, R + no), "ToRequest");
+			Assert.Equal(0, Ui.Rows("select * from purchase_requestforms where jobid in (@p0,@p1)", unchecked_, unset).Rows.Count);
+			Assert.Equal(new string[] {"工单未审核,不可以转请购单!", "工单的物料计划已转请购单!", "您确信要转请购单吗?", "请设置请购单的类型!"}, Ui.Messages.ToArray());
+			main.Close();
+		}
 	}
 }
