@@ -44,8 +44,7 @@ namespace Tests
 		/// </summary>
 		private static void Press(GridView view, int row, int column)
 		{
-			Edit(view, row, column).Controls.OfType<Button>().Single().PerformClick();
-			Application.DoEvents();
+			Ui.PressButton(Edit(view, row, column));
 			Ui.Check();
 		}
 
@@ -54,9 +53,7 @@ namespace Tests
 		/// </summary>
 		private static void Quantity(GridView lines, string materialNO, decimal quantity)
 		{
-			for(int i = 0 ; i < lines.RowCount - 1 ; i ++)
-				if(lines.GetRowCellValue(i, lines.Columns[2]).ToString() == materialNO)
-					lines.SetRowCellValue(i, lines.Columns[12], quantity);
+			lines.SetRowCellValue(Row(lines, materialNO), lines.Columns[12], quantity);
 		}
 
 		internal static int Job(string formNO)
@@ -65,7 +62,8 @@ namespace Tests
 		}
 
 		/// <summary>
-		/// A job of one line planned from a new sales order line, with an MRP row and a step.
+		/// A job of one line planned from a new sales order line, with an MRP row and a step (whose
+		/// quantity is the order line's id, to find it once its MRP row is gone).
 		/// </summary>
 		private static int PlannedJob(string formNO, out int line)
 		{
@@ -73,7 +71,7 @@ namespace Tests
 			line = (int)Ui.Rows("insert into sale_orderdetails(formid,materialid,quantity,planned) values(1,9,5,1) returning id").Rows[0][0];
 			new DbCommon.clsDbCommon().ExecuteNonQuery("insert into production_jobtoorderdetail(jobid,orderdetailid) values(@p0,@p1);insert into production_jobdetails(jobid,materialid,quantity,orderdetailid) values(@p0,9,5,@p1);"
 				+ "insert into production_jobmrps(jobid,jobdetailid,materialid,quantity,manufactureqty) values(@p0,currval('production_jobdetails_id_seq'),9,5,5);"
-				+ "insert into production_jobformdetails(jobmrpid,wpid,quantity,manufactureqty) values(currval('production_jobmrps_id_seq'),1,5,5)", id, line);
+				+ "insert into production_jobformdetails(jobmrpid,wpid,quantity,manufactureqty) values(currval('production_jobmrps_id_seq'),1,@p1,5)", id, line);
 			return id;
 		}
 
@@ -128,7 +126,7 @@ namespace Tests
 		private static string Left(int id, int line)
 		{
 			return Ui.Rows("select (select count(*) from production_jobforms where id=@p0)||','||(select count(*) from production_jobdetails where jobid=@p0)||','||(select count(*) from production_jobmrps where jobid=@p0)||','"
-				+ "||(select count(*) from production_jobformdetails where jobmrpid not in (select id from production_jobmrps))||','||(select count(*) from production_jobtoorderdetail where jobid=@p0)||','"
+				+ "||(select count(*) from production_jobformdetails where quantity=@p1)||','||(select count(*) from production_jobtoorderdetail where jobid=@p0)||','"
 				+ "||(select count(*) from sale_orderdetails where planned and id=@p1)", id, line).Rows[0][0].ToString();
 		}
 
@@ -154,7 +152,7 @@ namespace Tests
 			return Ui.Click(Ui.Click(list, "modify"), "cancel");
 		}
 
-		internal static bool IsChecked(int id)
+		private static bool IsChecked(int id)
 		{
 			return (bool)Ui.Rows("select checked from production_jobforms where id=@p0", id).Rows[0][0];
 		}
@@ -230,7 +228,7 @@ namespace Tests
 			Shell.MainForm main = Ui.Start();
 			int line1, line2;
 			int first = PlannedJob(R + "-N1", out line1), second = PlannedJob(R + "-N2", out line2);
-			Assert.Equal("1,1,1,0,1,1", Left(first, line1));
+			Assert.Equal("1,1,1,1,1,1", Left(first, line1));
 			Form list = Ui.Open(main, "工作单");
 			Select(list, R + "-N1");
 			Form editor = Ui.Click(list, "modify");
