@@ -223,6 +223,22 @@ namespace Tests
 		}
 	
 		[Fact]
+		public void AJobWithoutFormTypeStorehouseOrWorkCentreIsNotSaved()
+		{
+			Shell.MainForm main = Ui.Start();
+			Form editor = Ui.Click(Ui.Open(main, "工作单"), "new");
+			Ui.Get<MemoEdit>(editor, "mmeDescription").Text = R + "-V";
+			Ui.Click(editor, "save");
+			Ui.Get<ComboBoxEdit>(editor, "cbeFormTypes").SelectedIndex = 0;
+			Ui.Click(editor, "save");
+			Ui.Get<ComboBox>(editor, "cboStorehouses").SelectedIndex = 0;
+			Ui.Click(editor, "save");
+			Assert.Equal(new string[] {"请选择单据类型!", "请选择预入仓库!", "请选择制造单位!"}, Ui.Messages.ToArray());
+			Assert.Equal(0, Ui.Rows("select * from production_jobforms where description=@p0", R + "-V").Rows.Count);
+			main.Close();
+		}
+
+		[Fact]
 		public void JobsAreBrowsedByNumberAndDeletedWithTheirRowsFromTheEditorAndTheList()
 		{
 			Shell.MainForm main = Ui.Start();
