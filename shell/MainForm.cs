@@ -19,6 +19,16 @@ namespace Shell
 			menuStrip1 = new MenuStrip();
 			ToolStripMenuItem production = new ToolStripMenuItem("生产管理");
 			production.DropDownItems.Add(Item("工作中心", typeof(Production.WorkCenters)));
+			production.DropDownItems.Add(Item("委外加工单", typeof(Production.CommissionForms)));
+			ToolStripMenuItem receipt = new ToolStripMenuItem("委外收货单");
+			receipt.Click += delegate
+			{
+				Production.CommissionReceipt f = new Production.CommissionReceipt();
+				f.MdiParent = this;
+				f.LoadForm(1, 0, 0, new SystemFramework.UserPermissions());
+			};
+			production.DropDownItems.Add(receipt);
+			production.DropDownItems.Add(Item("委外退料单", typeof(Production.CommissionReturns)));
 			menuStrip1.Items.Add(production);
 			MainMenuStrip = menuStrip1;
 			Controls.Add(menuStrip1);

@@ -210,7 +210,7 @@ namespace Production
 			   this.gridControl1.DataSource = TempDataSet.Tables[0];
 
 			   RepositoryItemComboBox ricboUnits = new RepositoryItemComboBox();
-			   this.gridView1.Columns[10].ColumnEdit  = ricboUnits;
+			   this.gridView1.Columns[12].ColumnEdit  = ricboUnits;
 			   this.LoadUnits(ricboUnits);
 			   ricboUnits.SelectedIndexChanged +=new EventHandler(ricboUnits_SelectedIndexChanged);
 
@@ -242,13 +242,13 @@ namespace Production
 			   if((sender as ComboBoxEdit).SelectedIndex < 0)
 			   {
 					MessageBox.Show(Dictionary["Msg_NoPricingUnitSelected"],Dictionary["Cap_OperationTip"],MessageBoxButtons.OK,MessageBoxIcon.Information);
-					this.gridView1.SetRowCellValue(this.gridView1.FocusedRowHandle,this.gridView1.Columns[9],0);
+					this.gridView1.SetRowCellValue(this.gridView1.FocusedRowHandle,this.gridView1.Columns[11],0);
 					return;
 			   }
 
 			   // 取得单位的值
 			   string strValue = ((sender as ComboBoxEdit).SelectedItem as SystemFramework.ComboItem).Value;
-			   this.gridView1.SetRowCellValue(this.gridView1.FocusedRowHandle,this.gridView1.Columns[9],((sender as ComboBoxEdit).SelectedItem as SystemFramework.ComboItem).Value);
+			   this.gridView1.SetRowCellValue(this.gridView1.FocusedRowHandle,this.gridView1.Columns[11],((sender as ComboBoxEdit).SelectedItem as SystemFramework.ComboItem).Value);
 		  }
 
 		  private void ribeJobNO_Validating(object sender, System.ComponentModel.CancelEventArgs e)
@@ -691,7 +691,7 @@ namespace Production
 			   }
 			   else
 			   {
-					strSQL = "update production_CommissionForms set formdate='" + WarantDate.Year + "-" + WarantDate.Month + "-" + WarantDate.Day + "',processor=" + ProcessorID + ",modifier=" + Global.UserID + ",modifiedDate=getdate(),currency=" + (this.cbeCurrencies.SelectedItem as SystemFramework.ComboItem).Value.ToString() + ",description='" + this.mmeDescription.Text.Replace("'","''") + "',formtype="+((cbeFormTypes.SelectedItem as SystemFramework.ComboItem).Value) +" where id=" + this.FormID;
+					strSQL = "update production_CommissionForms set formdate='" + WarantDate.Year + "-" + WarantDate.Month + "-" + WarantDate.Day + "',processor=" + ProcessorID + ",modifier=" + Global.UserID + ",modifiedDate=getdate(),currency=" + (this.cbeCurrencies.SelectedItem as SystemFramework.ComboItem).Value.ToString() + ",paymentmethodid=" + (this.cbePaymentMethods.SelectedItem as SystemFramework.ComboItem).Value.ToString() + ",description='" + this.mmeDescription.Text.Replace("'","''") + "',formtype="+((cbeFormTypes.SelectedItem as SystemFramework.ComboItem).Value) +" where id=" + this.FormID;
 					DbCommon.ExecuteNonQuery(strSQL);
 			   }
 

@@ -412,8 +412,8 @@ namespace Production
 				dblRetPricingQty=0;
 			}
 
-			dblCommissionReceiveQty=dblCommissionQty-dblCommissionReceiveQty+dblRetQty;
-			dblCommissionReceivePricingQty=dblCommissionPricingQty-dblCommissionReceivePricingQty+dblRetPricingQty;
+			dblCommissionReceiveQty=dblCommissionReceiveQty-dblRetQty;
+			dblCommissionReceivePricingQty=dblCommissionReceivePricingQty-dblRetPricingQty;
 
 			this.gridView1.SetRowCellValue(this.gridView1.FocusedRowHandle,this.gridView1.Columns[2],ds.Tables[0].Rows[0]["formno"].ToString());
 			this.gridView1.SetRowCellValue(this.gridView1.FocusedRowHandle,this.gridView1.Columns[3],ds.Tables[0].Rows[0]["materialno"].ToString());
@@ -534,8 +534,8 @@ namespace Production
 					dblRetPricingQty=0;
 				}
                 
-				dblCommissionReceiveQty=dblCommissionQty-dblCommissionReceiveQty+dblRetQty;
-				dblCommissionReceivePricingQty=dblCommissionPricingQty-dblCommissionReceivePricingQty+dblRetPricingQty;
+				dblCommissionReceiveQty=dblCommissionReceiveQty-dblRetQty;
+				dblCommissionReceivePricingQty=dblCommissionReceivePricingQty-dblRetPricingQty;
 
 				this.gridView1.SetRowCellValue(thisRowHandle+i,this.gridView1.Columns[2],ds.Tables[0].Rows[i]["formno"].ToString());
 				this.gridView1.SetRowCellValue(thisRowHandle+i,this.gridView1.Columns[3],ds.Tables[0].Rows[i]["materialno"].ToString());

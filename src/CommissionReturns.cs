@@ -52,7 +52,7 @@ namespace Production
 		protected override void CallFormEditor( short EditingStatus,int formsObjectID)
 		{	
 			// The editor is shown as a sibling MDI child, not owned by this list.
-			FormsEditor.CommissionReturn editForm=new FormsEditor.CommissionReturn();
+			CommissionReturn editForm=new CommissionReturn();
 			editForm.MdiParent = this.MdiParent;
 			editForm.FormsObjectID = formsObjectID;
 			editForm.ModuleID = this.ModuleID;
