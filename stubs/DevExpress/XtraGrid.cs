@@ -57,8 +57,11 @@ namespace DevExpress.XtraGrid
 			}
 		}
 
+		// Bound afresh: Mono's grid keeps stale rows when rebound, and misses a row added to its list
+		// while it shows only the new-item row.
 		internal void ShowRows(DataView rows)
 		{
+			base.DataSource = null;
 			base.DataSource = rows;
 		}
 	}
@@ -376,6 +379,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 			{
 				if (pending != null) pending.EndEdit();
 				else rows.Table.Rows.Add(row);
+				if (grid != null && grid.Rows.Count != rows.Count + (grid.AllowUserToAddRows ? 1 : 0)) grid.ShowRows(rows);
 			}
 			finally
 			{
