@@ -510,7 +510,7 @@ namespace Production
 			   this.gridView1.Columns[9].OptionsColumn.AllowEdit = true;
 			   this.gridView1.Columns[10].OptionsColumn.AllowEdit = true;
 			   this.gridView1.Columns[11].OptionsColumn.AllowEdit = false;
-			   this.gridView1.Columns[12].OptionsColumn.AllowEdit = false;
+			   this.gridView1.Columns[12].OptionsColumn.AllowEdit = true;
 			   this.gridView1.Columns[13].OptionsColumn.AllowEdit = true;
 			   this.gridView1.Columns[14].OptionsColumn.AllowEdit = true;
 
