@@ -16,7 +16,9 @@ namespace Tests
 		{
 			Form editor = Ui.Click(Ui.Open(main, "委外加工单"), "new");
 			Ui.Get<ComboBoxEdit>(editor, "cbeFormTypes").SelectedIndex = 0;
-			Commission.Type(Ui.Get<ButtonEdit>(editor, "bteSupplierNO"), supplierNO);
+			ButtonEdit supplier = Ui.Get<ButtonEdit>(editor, "bteSupplierNO");
+			supplier.Text = supplierNO;
+			Ui.Leave(supplier);
 			return editor;
 		}
 
@@ -32,8 +34,8 @@ namespace Tests
 			Assert.Equal("RMB", Ui.Get<ComboBoxEdit>(editor, "cbeCurrencies").Text);
 			Ui.Get<ComboBoxEdit>(editor, "cbePaymentMethods").SelectedIndex = 0;
 			Ui.Get<MemoEdit>(editor, "mmeDescription").Text = "新建";
-			Commission.Choose("materialno", "CA" + k);
-			Commission.Press(Commission.Cell(editor, -1, 2));
+			Ui.Dialogs.Enqueue(Ui.Pick("materialno", "CA" + k));
+			Ui.PressButton(Commission.Cell(editor, -1, 2));
 			GridView view = Ui.Get<GridView>(editor, "gridView1");
 			Assert.Equal(1.5, Convert.ToDouble(view.GetRowCellValue(0, view.Columns[13])));
 			ComboBoxEdit unit = (ComboBoxEdit)Commission.Cell(editor, 0, 12);
@@ -113,11 +115,13 @@ namespace Tests
 			string k = Commission.NewKey();
 			Commission.Job("CJ" + k, "CA" + k);
 			Form editor = Ui.Click(Ui.Open(main, "委外加工单"), "new");
-			Commission.Press(Commission.Cell(editor, -1, 2));
+			Ui.PressButton(Commission.Cell(editor, -1, 2));
 			Ui.Click(editor, "save");
 			Ui.Get<ComboBoxEdit>(editor, "cbeFormTypes").SelectedIndex = 0;
 			Ui.Click(editor, "save");
-			Commission.Type(Ui.Get<ButtonEdit>(editor, "bteSupplierNO"), "SUP001");
+			ButtonEdit supplier = Ui.Get<ButtonEdit>(editor, "bteSupplierNO");
+			supplier.Text = "SUP001";
+			Ui.Leave(supplier);
 			Ui.Click(editor, "save");
 			Commission.Type(editor, -1, 3, "CA" + k);
 			Commission.Type(editor, 0, 2, "CJ" + k);

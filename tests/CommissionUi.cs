@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
@@ -9,8 +8,8 @@ using DevExpress.XtraGrid.Views.Grid;
 namespace Tests
 {
 	/// <summary>
-	/// What the subcontract screens' tests need beyond Ui: answering a picker, working the in-cell
-	/// editors of a document's grid, and checked job orders with a step to subcontract.
+	/// What the subcontract screens' tests need beyond Ui: working the in-cell editors of a
+	/// document's grid, choosing a list's row, and checked job orders with a step to subcontract.
 	/// </summary>
 	public static class Commission
 	{
@@ -49,30 +48,6 @@ namespace Tests
 		}
 
 		/// <summary>
-		/// In the next picker the caller opens, chooses the rows whose column shows one of the values
-		/// (none given: cancels it).
-		/// </summary>
-		public static void Choose(string column, params string[] values)
-		{
-			Timer timer = new Timer();
-			timer.Interval = 50;
-			timer.Tick += delegate
-			{
-				foreach(Form f in Application.OpenForms)
-				{
-					if(!(f is CommonForms.Selector) || !f.Visible)
-						continue;
-					timer.Stop();
-					foreach(DataGridViewRow r in Ui.Get<DataGridView>(f, "grid").Rows)
-						r.Selected = Array.IndexOf(values, r.Cells[column].Value.ToString()) >= 0;
-					f.DialogResult = values.Length == 0 ? DialogResult.Cancel : DialogResult.OK;
-					return;
-				}
-			};
-			timer.Start();
-		}
-
-		/// <summary>
 		/// Clicks a cell of the form's grid (row -1: the new-item row) and returns the in-cell editor
 		/// it opens, if any.
 		/// </summary>
@@ -95,26 +70,9 @@ namespace Tests
 			typeof(GridView).GetMethod("CloseEditor", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Ui.Get<GridView>(form, "gridView1"), null);
 		}
 
-		public static void Press(Control buttonEdit)
-		{
-			foreach(Control c in buttonEdit.Controls)
-				if(c is Button)
-					((Button)c).PerformClick();
-			Application.DoEvents();
-		}
-
 		public static void Key(Form form, Keys key)
 		{
 			typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Ui.Get<GridControl>(form, "gridControl1"), new object[] {new KeyEventArgs(key)});
-		}
-
-		/// <summary>
-		/// Types a text into an edit box and leaves it.
-		/// </summary>
-		public static void Type(Control box, string text)
-		{
-			box.Text = text;
-			typeof(Control).GetMethod("OnValidating", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] {new CancelEventArgs()});
 		}
 
 		/// <summary>
