@@ -57,8 +57,7 @@ namespace DevExpress.XtraGrid
 			}
 		}
 
-		// Bound afresh: Mono's grid keeps stale rows when rebound, and misses a row added to its list
-		// while it shows only the new-item row.
+		// Bound afresh: Mono's grid keeps stale rows when rebound.
 		internal void ShowRows(DataView rows)
 		{
 			base.DataSource = null;
@@ -379,7 +378,15 @@ namespace DevExpress.XtraGrid.Views.Grid
 			{
 				if (pending != null) pending.EndEdit();
 				else rows.Table.Rows.Add(row);
-				if (grid != null && grid.Rows.Count != rows.Count + (grid.AllowUserToAddRows ? 1 : 0)) grid.ShowRows(rows);
+				// Mono's grid answers a row added while it shows only the new-item row with a row of
+				// its own in the view, and leaves the added row off the screen: that row is dropped
+				// and the grid bound afresh.
+				DataRowView stray = Pending;
+				if (stray != null && stray.Row != row && grid != null)
+				{
+					stray.CancelEdit();
+					grid.ShowRows(rows);
+				}
 			}
 			finally
 			{
