@@ -70,6 +70,14 @@ namespace Tests
 			typeof(GridView).GetMethod("CloseEditor", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Ui.Get<GridView>(form, "gridView1"), null);
 		}
 
+		/// <summary>
+		/// Types a value into a plain cell of the form's grid.
+		/// </summary>
+		public static void Set(Form form, int row, int column, object value)
+		{
+			Ui.Get<GridControl>(form, "gridControl1").Rows[row].Cells[column].Value = value;
+		}
+
 		public static void Key(Form form, Keys key)
 		{
 			typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Ui.Get<GridControl>(form, "gridControl1"), new object[] {new KeyEventArgs(key)});
