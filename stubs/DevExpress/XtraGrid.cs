@@ -57,9 +57,11 @@ namespace DevExpress.XtraGrid
 			}
 		}
 
-		// Bound afresh: Mono's grid keeps stale rows when rebound.
+		// Bound afresh, its own pending new row dropped first: Mono's grid keeps stale rows when
+		// rebound.
 		internal void ShowRows(DataView rows)
 		{
+			if (base.DataSource != null) BindingContext[base.DataSource].CancelCurrentEdit();
 			base.DataSource = null;
 			base.DataSource = rows;
 		}
@@ -297,6 +299,8 @@ namespace DevExpress.XtraGrid.Views.Grid
 			busy = true;
 			try
 			{
+				// Mono's grid would leave a current cell of the deleted row afterwards, and fail.
+				if (grid != null) grid.CurrentCell = null;
 				rows[rowHandle].Delete();
 			}
 			finally
