@@ -84,7 +84,6 @@ namespace Tests
 			Assert.Equal(0, Ui.Get<RadioGroup>(editor, "rbgChecked").SelectedIndex);
 			Assert.Equal(true, Ui.Rows("select checked from production_commissionforms where formno=@p0", "CE" + k + "A").Rows[0][0]);
 
-			DataTable all = Ui.Rows("select formno from production_commissionforms order by formno");
 			TextEdit no = Ui.Get<TextEdit>(editor, "txtFromNO");
 			Ui.Click(editor, "next");
 			Assert.Equal("CE" + k + "B", no.Text);
@@ -93,10 +92,11 @@ namespace Tests
 			Ui.Click(editor, "delete");
 			Assert.Equal(0, Ui.Rows("select id from production_commissionforms where formno=@p0", "CE" + k + "A").Rows.Count);
 			Assert.Equal("CE" + k + "B", no.Text);
+			DataTable all = Ui.Rows("select formno from production_commissionforms order by formno");
 			Ui.Click(editor, "first");
 			Assert.Equal(all.Rows[0][0], no.Text);
 			Ui.Click(editor, "last");
-			Assert.Equal(Ui.Rows("select max(formno) from production_commissionforms").Rows[0][0], no.Text);
+			Assert.Equal(all.Rows[all.Rows.Count - 1][0], no.Text);
 			editor.Close();
 
 			list.Activate();
