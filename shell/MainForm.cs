@@ -19,6 +19,7 @@ namespace Shell
 			menuStrip1 = new MenuStrip();
 			ToolStripMenuItem production = new ToolStripMenuItem("生产管理");
 			production.DropDownItems.Add(Item("工作中心", typeof(Production.WorkCenters)));
+			production.DropDownItems.Add(Item("加工单", typeof(Production.ProcessForms)));
 			menuStrip1.Items.Add(production);
 			MainMenuStrip = menuStrip1;
 			Controls.Add(menuStrip1);

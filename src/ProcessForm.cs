@@ -289,7 +289,7 @@ namespace Production
 			}
 			if(ds.Tables[0].Rows.Count>0)
 			{
-				MessageBox.Show("已有领料发生,不可反审!","操作提示",MessageBoxButtons.OK,MessageBoxIcon.Warning);
+				MessageBox.Show("已有退料发生,不可反审!","操作提示",MessageBoxButtons.OK,MessageBoxIcon.Warning);
 				return false;
 			}
 
@@ -302,7 +302,7 @@ namespace Production
 			}
 			if(ds.Tables[0].Rows.Count>0)
 			{
-				MessageBox.Show("已有领料发生,不可反审!","操作提示",MessageBoxButtons.OK,MessageBoxIcon.Warning);
+				MessageBox.Show("已有缴库发生,不可反审!","操作提示",MessageBoxButtons.OK,MessageBoxIcon.Warning);
 				return false;
 			}
 
