@@ -5,6 +5,9 @@ using System.Reflection;
 using System.Windows.Forms;
 using DbCommon;
 
+// The screens share one UI thread and the message-box watcher: test classes run one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Tests
 {
 	/// <summary>
