@@ -20,6 +20,7 @@ namespace Shell
 			ToolStripMenuItem production = new ToolStripMenuItem("生产管理");
 			production.DropDownItems.Add(Item("工作中心", typeof(Production.WorkCenters)));
 			production.DropDownItems.Add(Item("加工单", typeof(Production.ProcessForms)));
+			production.DropDownItems.Add(Item("完工单", typeof(Production.FinishingForms)));
 			menuStrip1.Items.Add(production);
 			MainMenuStrip = menuStrip1;
 			Controls.Add(menuStrip1);

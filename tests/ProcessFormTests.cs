@@ -12,7 +12,7 @@ namespace Tests
 {
 	public class ProcessFormTests
 	{
-		private static object Scalar(string sql, params object[] args)
+		public static object Scalar(string sql, params object[] args)
 		{
 			return Ui.Rows(sql, args).Rows[0][0];
 		}
@@ -80,7 +80,7 @@ namespace Tests
 			return listed;
 		}
 
-		private static void Header(Form editor, int workCenter, string description)
+		public static void Header(Form editor, int workCenter, string description)
 		{
 			Ui.Get<ComboBoxEdit>(editor, "cbeFormTypes").SelectedIndex = 0;
 			ComboBoxEdit centers = Ui.Get<ComboBoxEdit>(editor, "cbeWorkCenters");
@@ -93,7 +93,7 @@ namespace Tests
 		/// <summary>
 		/// A process order of work centre 1 with one line of the step, numbered by insertprocessform.
 		/// </summary>
-		private static int Order(string description, int step)
+		public static int Order(string description, int step)
 		{
 			int id = Convert.ToInt32(Scalar("select insertprocessform(2,'2030-1-1',1,1,@p0)", description));
 			new DbCommon.clsDbCommon().ExecuteNonQuery("insert into production_processformdetails(sno,formid,jobdetailid,quantity) values('0001',@p0,@p1,3)", id, step);
