@@ -19,6 +19,8 @@ namespace Shell
 			menuStrip1 = new MenuStrip();
 			ToolStripMenuItem production = new ToolStripMenuItem("生产管理");
 			production.DropDownItems.Add(Item("工作中心", typeof(Production.WorkCenters)));
+			production.DropDownItems.Add(Item("单据头码", typeof(Production.FormNOPrefixes)));
+			production.DropDownItems.Add(Item("委外单价管理", typeof(Production.CommissionPrices)));
 			production.DropDownItems.Add(Item("加工单", typeof(Production.ProcessForms)));
 			production.DropDownItems.Add(Item("完工单", typeof(Production.FinishingForms)));
 			menuStrip1.Items.Add(production);

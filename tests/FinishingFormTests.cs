@@ -46,7 +46,7 @@ namespace Tests
 			GridControl grid = Ui.Get<GridControl>(editor, "gridControl1");
 			GridView view = Ui.Get<GridView>(editor, "gridView1");
 			Ui.Click(editor, "save");
-			ProcessFormTests.Pick(ProcessFormTests.Cell(grid, 0, 2));
+			Ui.PressButton(ProcessFormTests.Cell(grid, 0, 2));
 			Assert.Equal(new string[] {"请选择单据类型!", "请选择工作中心!"}, Ui.Messages.ToArray());
 
 			ProcessFormTests.Header(editor, 1, "新完工单");

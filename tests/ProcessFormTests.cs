@@ -55,28 +55,13 @@ namespace Tests
 		public static List<int> Pick(ButtonEdit editor, params int[] ids)
 		{
 			List<int> listed = new List<int>();
-			Timer t = new Timer();
-			t.Interval = 50;
-			t.Tick += delegate
+			Ui.Dialogs.Enqueue(delegate(Form f)
 			{
-				foreach(Form f in Application.OpenForms)
-					if(f is CommonForms.Selector && f.Visible)
-					{
-						t.Stop();
-						foreach(DataGridViewRow r in Ui.Get<DataGridView>(f, "grid").Rows)
-						{
-							listed.Add(Convert.ToInt32(r.Cells["id"].Value));
-							r.Selected = Array.IndexOf(ids, listed[listed.Count - 1]) >= 0;
-						}
-						f.DialogResult = DialogResult.OK;
-						return;
-					}
-			};
-			t.Start();
-			foreach(Control c in editor.Controls)
-				((Button)c).PerformClick();
-			t.Stop();
-			Application.DoEvents();
+				foreach(DataGridViewRow r in Ui.Get<DataGridView>(f, "grid").Rows)
+					listed.Add(Convert.ToInt32(r.Cells["id"].Value));
+				Ui.Pick("id", Array.ConvertAll(ids, i => i.ToString()))(f);
+			});
+			Ui.PressButton(editor);
 			return listed;
 		}
 
@@ -139,7 +124,7 @@ namespace Tests
 			Assert.IsType<Production.ProcessForm>(editor);
 			GridControl grid = Ui.Get<GridControl>(editor, "gridControl1");
 			GridView view = Ui.Get<GridView>(editor, "gridView1");
-			Pick(Cell(grid, 0, 2));
+			Ui.PressButton(Cell(grid, 0, 2));
 			Assert.Equal(new string[] {"请选择工作中心!"}, Ui.Messages.ToArray());
 
 			Header(editor, 1, "新加工单");
