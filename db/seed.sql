@@ -119,6 +119,27 @@ insert into sale_shipmentdetails(formid, orderdetailid, shipqty) values (1, 1, 2
 insert into sale_returns(id, formno, formdate, checked) values (1, 'TH000001', date_trunc('month', localtimestamp) + interval '4 days', true);
 insert into sale_returndetails(formid, orderdetailid, quantity) values (1, 1, 5);
 
+-- Job order GD000001 (checked) for 20 fans P001 in work centre WC01, with its MRP row and its two
+-- manufacturing steps (装配, 包装); process order JG000001 (checked) takes 12 of the assembly step,
+-- and finishing order WG000001 reports 8 of them finished.
+insert into production_jobforms(id, formno, formdate, formtype, manufacturedate, deliverydate, workcenterid, storehouseid, checked, creator) values
+	(1, 'GD000001', date_trunc('month', localtimestamp) + interval '2 days', 1, date_trunc('month', localtimestamp) + interval '5 days',
+		date_trunc('month', localtimestamp) + interval '15 days', 1, 1, true, 1);
+insert into production_jobdetails(id, sno, jobid, materialid, quantity, deliverydate) values
+	(1, '0001', 1, 1, 20, date_trunc('month', localtimestamp) + interval '15 days');
+insert into production_jobmrps(id, jobid, jobdetailid, materialid, quantity, unit, manufactureqty) values (1, 1, 1, 1, 20, 1, 20);
+insert into production_jobformdetails(id, jobmrpid, wpid, quantity, manufactureqty, deliverydate) values
+	(1, 1, 1, 20, 20, date_trunc('month', localtimestamp) + interval '12 days'),
+	(2, 1, 5, 20, 20, date_trunc('month', localtimestamp) + interval '15 days');
+insert into production_processforms(id, formno, formdate, formtype, workcenterid, checked, creator) values
+	(1, 'JG000001', date_trunc('month', localtimestamp) + interval '6 days', 2, 1, true, 1);
+insert into production_processformdetails(id, sno, formid, jobdetailid, quantity, begindate, finishdate) values
+	(1, '0001', 1, 1, 12, date_trunc('month', localtimestamp) + interval '6 days', date_trunc('month', localtimestamp) + interval '10 days');
+insert into production_finishingforms(id, formno, formdate, formtype, workcenterid, creator) values
+	(1, 'WG000001', date_trunc('month', localtimestamp) + interval '10 days', 3, 1, 1);
+insert into production_finishingformdetails(id, sno, formid, processformdetailid, quantity) values (1, '0001', 1, 1, 8);
+update production_formnoprefixes set currentno = 1 where id in (1, 2, 3);
+
 -- The explicit ids above leave the sequences behind.
 do $$
 declare
