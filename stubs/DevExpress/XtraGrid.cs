@@ -57,6 +57,12 @@ namespace DevExpress.XtraGrid
 			}
 		}
 
+		// The new-item row stays a placeholder (no AddNew on the list): the view appends the data
+		// row when a value is written to it.
+		protected override void OnUserAddedRow(DataGridViewRowEventArgs e)
+		{
+		}
+
 		internal void ShowRows(DataView rows)
 		{
 			base.DataSource = rows;
@@ -354,33 +360,11 @@ namespace DevExpress.XtraGrid.Views.Grid
 			focusedColumn = null;
 		}
 
-		void Show(DataView view)
-		{
-			busy = true;
-			try
-			{
-				grid.ShowRows(null);
-				grid.ShowRows(view);
-			}
-			finally
-			{
-				busy = false;
-			}
-		}
-
 		// Applies the options that change how the grid behaves.
 		internal void Apply()
 		{
 			if (grid == null) return;
-			bool add = OptionsBehavior.Editable && HasNewItemRow;
-			if (grid.AllowUserToAddRows != add && rows != null)
-			{
-				// Mono's grid keeps a stale new row when this changes while it is bound.
-				Show(null);
-				grid.AllowUserToAddRows = add;
-				Show(rows);
-			}
-			grid.AllowUserToAddRows = add;
+			grid.AllowUserToAddRows = OptionsBehavior.Editable && HasNewItemRow;
 			grid.MultiSelect = OptionsSelection.MultiSelect;
 			grid.SelectionMode = OptionsSelection.MultiSelect ? DataGridViewSelectionMode.FullRowSelect : DataGridViewSelectionMode.RowHeaderSelect;
 			foreach (GridColumn column in Columns.List)
@@ -403,8 +387,6 @@ namespace DevExpress.XtraGrid.Views.Grid
 			{
 				busy = false;
 			}
-			// Mono's grid misses a row added to the bound table: it is shown again.
-			Show(rows);
 			for (int i = 0; i < rows.Count; i++)
 				if (rows[i].Row == row) return i;
 			return InvalidRowHandle;
