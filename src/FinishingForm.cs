@@ -123,7 +123,7 @@ namespace Production
 				gridView1.Columns[i].OptionsColumn.AllowEdit = false;
 
 			string[] captions = {"", "SNO", "ProcessFormNO", "JobNO", "MaterialNO", "MaterialName", "WPName", "ProcessQty", "FinishedQty"};
-			int[] widths = {0, 40, 100, 100, 100, 200, 100, 80, 80};
+			int[] widths = {0, 40, 90, 90, 100, 120, 100, 80, 80};
 			for(int i = 1;i<captions.Length;i++)
 			{
 				gridView1.Columns[i].Caption = Dictionary[captions[i]];
