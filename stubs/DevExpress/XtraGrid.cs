@@ -57,12 +57,14 @@ namespace DevExpress.XtraGrid
 			}
 		}
 
-		// Bound afresh, its own pending new row dropped first: Mono's grid keeps stale rows when
-		// rebound.
+		// The new-item row stays a placeholder (no AddNew on the list): the view appends the data
+		// row when a value is written to it.
+		protected override void OnUserAddedRow(DataGridViewRowEventArgs e)
+		{
+		}
+
 		internal void ShowRows(DataView rows)
 		{
-			if (base.DataSource != null) BindingContext[base.DataSource].CancelCurrentEdit();
-			base.DataSource = null;
 			base.DataSource = rows;
 		}
 	}
@@ -299,8 +301,6 @@ namespace DevExpress.XtraGrid.Views.Grid
 			busy = true;
 			try
 			{
-				// Mono's grid would leave a current cell of the deleted row afterwards, and fail.
-				if (grid != null) grid.CurrentCell = null;
 				rows[rowHandle].Delete();
 			}
 			finally
@@ -382,15 +382,6 @@ namespace DevExpress.XtraGrid.Views.Grid
 			{
 				if (pending != null) pending.EndEdit();
 				else rows.Table.Rows.Add(row);
-				// Mono's grid answers a row added while it shows only the new-item row with a row of
-				// its own in the view, and leaves the added row off the screen: that row is dropped
-				// and the grid bound afresh.
-				DataRowView stray = Pending;
-				if (stray != null && stray.Row != row && grid != null)
-				{
-					stray.CancelEdit();
-					grid.ShowRows(rows);
-				}
 			}
 			finally
 			{
