@@ -1,7 +1,8 @@
 namespace Production
 {
 	/// <summary>
-	/// 委外工单明细选择：列出符合条件、且该厂商以该币别设有委外单价的工作单制造明细，返回所选明细的 id；取消时返回 null。
+	/// 选择委外的工作单制造明细：列出系统对象中符合条件、且该厂商以该币别设有委外单价的行，
+	/// 可选多行，返回所选行的 id；取消时返回 null。
 	/// </summary>
 	public class Selector1 : CommonForms.Selector
 	{
