@@ -21,6 +21,11 @@ namespace Shell
 			production.DropDownItems.Add(Item("工作中心", typeof(Production.WorkCenters)));
 			production.DropDownItems.Add(Item("单据头码", typeof(Production.FormNOPrefixes)));
 			production.DropDownItems.Add(Item("委外单价管理", typeof(Production.CommissionPrices)));
+			production.DropDownItems.Add(Item("订单需求统计", typeof(Production.OrderMRA)));
+			production.DropDownItems.Add(Item("加工明细查询", typeof(Production.ProcessFormDetails)));
+			production.DropDownItems.Add(Item("完工单明细查询", typeof(Production.FinishingFormDetails)));
+			production.DropDownItems.Add(Item("委外明细查询", typeof(Production.CommissionFormDetails)));
+			production.DropDownItems.Add(Item("委外退料明细查询", typeof(Production.CommissionReturnDetails)));
 			menuStrip1.Items.Add(production);
 			MainMenuStrip = menuStrip1;
 			Controls.Add(menuStrip1);

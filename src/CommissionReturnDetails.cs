@@ -44,7 +44,7 @@ namespace Production
 		private System.ComponentModel.IContainer components;
         //资源DLL，Form中的标题、按钮等界面元素的文字均从该DLL中获取
 		private static Assembly asm = Assembly.LoadFrom(Global.ResourceDll);
-		Dictionary.Dictionary Dictionary = new Dictionary.Dictionary(asm,Global.LanguageTag);
+		SystemFramework.Dictionary.Dictionary Dictionary = new SystemFramework.Dictionary.Dictionary(asm,Global.LanguageTag);
 		
 		private string rptSql="";				//报表使用的SQL语句
 		private DevExpress.XtraEditors.DateEdit dteFormDateE;
@@ -135,8 +135,16 @@ namespace Production
 			//单号
 			if (txtCommissionFormNO.Text!="")
 			{
-				ConditionClause=ConditionClause+" where commissionno like '" + txtCommissionFormNO.Text.Replace("'", "''") + "%'";
-				rptSql=rptSql+" where commissionno like'" + txtCommissionFormNO.Text.Replace("'", "''") + "%'";
+				if (ConditionClause.IndexOf("where",0)>0)
+				{
+					ConditionClause=ConditionClause+" and commissionno like '" + txtCommissionFormNO.Text.Replace("'", "''") + "%'";
+					rptSql=rptSql+" and commissionno like'" + txtCommissionFormNO.Text.Replace("'", "''") + "%'";
+				}
+				else
+				{
+					ConditionClause=ConditionClause+" where commissionno like '" + txtCommissionFormNO.Text.Replace("'", "''") + "%'";
+					rptSql=rptSql+" where commissionno like'" + txtCommissionFormNO.Text.Replace("'", "''") + "%'";
+				}
 			}
 			//退料单号
 			if (txtFormNO.Text!="")

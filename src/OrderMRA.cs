@@ -744,12 +744,12 @@ namespace Production
 			{
 
 				case "topq":
-					if(this.gridView1.GetSelectedRows()==null)
+					if(this.gridView1.GetSelectedRows().Length==0)
 					{
 						MessageBox.Show("请选择需要转请购的项目!", "操作提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk );
 						return;
 					}
-					// ToPQ reads requisition type, organization and requester from the first
+					// ToPQ reads requisition type, organization and requester from the company's
 					// production_settings row, so conversion is refused until that row exists.
 					if (!Setted())
 					{
@@ -848,7 +848,7 @@ namespace Production
 			DateTime CheckDate = DateTime.Now;
 
 			int intFormID = 0;
-			string strSQL = "select * from production_settings";
+			string strSQL = "select * from production_settings where companyid=" + Global.CompanyID.ToString();
 			clsDbCommon  objDbCommon = new clsDbCommon();
 			DataSet objDataSet = objDbCommon.GetCachedDataset(strSQL);
 			if(objDataSet == null)		
@@ -860,7 +860,7 @@ namespace Production
 			strOrganization = objDataSet.Tables[0].Rows[0]["rqorganization"].ToString();
 			strRequester = objDataSet.Tables[0].Rows[0]["requester"].ToString();
 
-			if(this.gridView1.GetSelectedRows() == null)
+			if(this.gridView1.GetSelectedRows().Length == 0)
 				return false;
 
 			// The procedure is expected to return the new requisition form id in the first cell of
@@ -953,7 +953,7 @@ namespace Production
 
 		private bool Setted()
 		{
-			string strSQL = "select * from production_settings";
+			string strSQL = "select * from production_settings where companyid=" + Global.CompanyID.ToString();
 			clsDbCommon  objDbCommon = new clsDbCommon();
 			DataSet objDataSet = objDbCommon.GetCachedDataset(strSQL);
 			if(objDataSet == null)		

@@ -754,13 +754,13 @@ namespace Production
 					}
 					toperiod=d.Year.ToString()+"-"+string.Format("{0,2:00}",d.Month)+"-"+string.Format("{0,2:00}",d.Day);
                     wpname = "";
-					if(cbeWorkCenters.SelectedIndex==-1)
+					if(cbeWPs.SelectedIndex==-1)
 					{
                         wpname = "All";                      
 					}
                     else
                     {
-                        wpname = cbeWorkCenters.Text;
+                        wpname = cbeWPs.Text;
                     }
 
 					rptfrm=new CommonForms.PrintingForm();
