@@ -1,5 +1,5 @@
 using System;
-using System.Data;
+using System.Collections;
 using System.Windows.Forms;
 using DbCommon;
 
@@ -13,17 +13,21 @@ namespace CommonForms
 	{
 		private DataGridView grid;
 		private DataGridViewComboBoxColumn colField;
+		private Hashtable fields = new Hashtable();
+		private Hashtable words = new Hashtable();
 
 		public Query()
 		{
+			words[Texts.Dictionary["And"]] = "and";
+			words[Texts.Dictionary["Or"]] = "or";
+			words[Texts.Dictionary["Contains"]] = "like";
 			grid = new DataGridView();
 			grid.Dock = DockStyle.Fill;
-			grid.Columns.Add(Combo("QueryJoin", new string[] {"and", "or"}, new string[] {Texts.Dictionary["And"], Texts.Dictionary["Or"]}));
-			colField = Combo("QueryField", new string[0], new string[0]);
+			grid.Columns.Add(Combo("QueryJoin", Texts.Dictionary["And"], Texts.Dictionary["Or"]));
+			colField = Combo("QueryField");
 			colField.Width = 150;
 			grid.Columns.Add(colField);
-			grid.Columns.Add(Combo("QueryOperator", new string[] {"=", "<>", ">", ">=", "<", "<=", "like"},
-				new string[] {"=", "<>", ">", ">=", "<", "<=", Texts.Dictionary["Contains"]}));
+			grid.Columns.Add(Combo("QueryOperator", "=", "<>", ">", ">=", "<", "<=", Texts.Dictionary["Contains"]));
 			DataGridViewTextBoxColumn colValue = new DataGridViewTextBoxColumn();
 			colValue.HeaderText = Texts.Dictionary["QueryValue"];
 			colValue.Width = 200;
@@ -50,14 +54,16 @@ namespace CommonForms
 		}
 
 		/// <summary>
-		/// cs：每行一个条件，各项以制表符分隔（连接、字段、运算符、值）。
+		/// cs：每行一个条件，各项为界面上所选所填的文字，以制表符分隔（并且/或者、列标题、运算符、值）。
 		/// </summary>
 		public string LoadForm(int objectID, ref string cs)
 		{
-			DataTable fields = (DataTable)colField.DataSource;
 			foreach(SystemObjectColumn c in ObjectList.Get(objectID).Columns)
 				if(c.GridColumnWidth > 0)
-					fields.Rows.Add(c.FieldName, c.Caption);
+				{
+					colField.Items.Add(c.Caption);
+					fields[c.Caption] = c.FieldName;
+				}
 			foreach(string line in cs.Split('\n'))
 				if(line != "")
 					grid.Rows.Add(line.Split('\t'));
@@ -66,7 +72,7 @@ namespace CommonForms
 				cs = "";
 				foreach(DataGridViewRow r in grid.Rows)
 					if(!r.IsNewRow && r.Cells[1].Value != null && r.Cells[2].Value != null)
-						cs += (r.Cells[0].Value == null ? "and" : r.Cells[0].Value) + "\t" + r.Cells[1].Value + "\t" + r.Cells[2].Value + "\t" + r.Cells[3].Value + "\n";
+						cs += (r.Cells[0].Value == null ? Texts.Dictionary["And"] : r.Cells[0].Value) + "\t" + r.Cells[1].Value + "\t" + r.Cells[2].Value + "\t" + r.Cells[3].Value + "\n";
 			}
 			string condition = "";
 			foreach(string line in cs.Split('\n'))
@@ -74,27 +80,18 @@ namespace CommonForms
 				if(line == "")
 					continue;
 				string[] item = line.Split('\t');
-				string value = item[2] == "like" ? "%" + item[3] + "%" : item[3];
-				condition += (condition == "" ? "" : " " + item[0] + " ") + item[1] + " " + item[2] + " '" + value.Replace("'", "''") + "'";
+				string op = words.ContainsKey(item[2]) ? (string)words[item[2]] : item[2];
+				string value = op == "like" ? "%" + item[3] + "%" : item[3];
+				condition += (condition == "" ? "" : " " + words[item[0]] + " ") + fields[item[1]] + " " + op + " '" + value.Replace("'", "''") + "'";
 			}
 			return condition;
 		}
 
-		/// <summary>
-		/// 下拉列：显示 texts，值为对应的 values。
-		/// </summary>
-		private static DataGridViewComboBoxColumn Combo(string captionKey, string[] values, string[] texts)
+		private static DataGridViewComboBoxColumn Combo(string captionKey, params string[] items)
 		{
-			DataTable items = new DataTable();
-			items.Columns.Add("value");
-			items.Columns.Add("text");
-			for(int i = 0 ; i < values.Length ; i ++)
-				items.Rows.Add(values[i], texts[i]);
 			DataGridViewComboBoxColumn column = new DataGridViewComboBoxColumn();
 			column.HeaderText = Texts.Dictionary[captionKey];
-			column.DataSource = items;
-			column.ValueMember = "value";
-			column.DisplayMember = "text";
+			column.Items.AddRange(items);
 			return column;
 		}
 	}

@@ -21,6 +21,8 @@ namespace Shell
 			production.DropDownItems.Add(Item("工作中心", typeof(Production.WorkCenters)));
 			production.DropDownItems.Add(Item("单据头码", typeof(Production.FormNOPrefixes)));
 			production.DropDownItems.Add(Item("委外单价管理", typeof(Production.CommissionPrices)));
+			production.DropDownItems.Add(Item("加工单", typeof(Production.ProcessForms)));
+			production.DropDownItems.Add(Item("完工单", typeof(Production.FinishingForms)));
 			production.DropDownItems.Add(Item("订单需求统计", typeof(Production.OrderMRA)));
 			production.DropDownItems.Add(Item("加工明细查询", typeof(Production.ProcessFormDetails)));
 			production.DropDownItems.Add(Item("完工单明细查询", typeof(Production.FinishingFormDetails)));

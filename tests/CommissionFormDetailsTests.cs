@@ -39,7 +39,7 @@ namespace Tests
 			Ui.Get<SimpleButton>(screen, "btnCancel").PerformClick();
 			Assert.Equal("", Ui.Get<TextEdit>(screen, "txtJobNO").Text);
 			Ui.Get<TextEdit>(screen, "txtFormNO").Text = "QC-";
-			Ui.Dialogs.Enqueue(QueryRows.Condition("suppliername", "like", "华达"));
+			Ui.Dialogs.Enqueue(QueryRows.Condition("厂商名称", "包含", "华达"));
 			Ui.Click(screen, "Query");
 			Assert.Equal(new string[] {"QC-C1"}, QueryRows.Shown(screen, "formno"));
 			Ui.Click(screen, "Refresh");

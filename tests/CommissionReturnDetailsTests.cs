@@ -39,7 +39,7 @@ namespace Tests
 			Ui.Get<SimpleButton>(screen, "btnCancel").PerformClick();
 			Assert.Equal("", Ui.Get<TextEdit>(screen, "txtCommissionFormNO").Text);
 			Ui.Get<TextEdit>(screen, "txtMaterialNO").Text = "QR-";
-			Ui.Dialogs.Enqueue(QueryRows.Condition("formdate", "<", "2002-01-01"));
+			Ui.Dialogs.Enqueue(QueryRows.Condition("退料日期", "<", "2002-01-01"));
 			Ui.Click(screen, "Query");
 			Assert.Equal(new string[] {"QR-T2"}, QueryRows.Shown(screen, "formno"));
 			Ui.Click(screen, "Refresh");

@@ -38,7 +38,7 @@ namespace Tests
 			Ui.Get<SimpleButton>(screen, "btnCancel").PerformClick();
 			Assert.Equal("", Ui.Get<TextEdit>(screen, "txtMaterialName").Text);
 			Ui.Get<TextEdit>(screen, "txtFormNO").Text = "QF-F";
-			Ui.Dialogs.Enqueue(QueryRows.Condition("quantity", ">", "10"));
+			Ui.Dialogs.Enqueue(QueryRows.Condition("完工数量", ">", "10"));
 			Ui.Click(screen, "Query");
 			Assert.Equal(new string[] {"QF-F2"}, QueryRows.Shown(screen, "formno"));
 			Ui.Click(screen, "Refresh");

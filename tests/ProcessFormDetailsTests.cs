@@ -46,7 +46,7 @@ namespace Tests
 			Assert.Equal("", Ui.Get<TextEdit>(screen, "txtMaterialNO").Text);
 			Assert.Equal(-1, steps.SelectedIndex);
 			Ui.Get<TextEdit>(screen, "txtProcessFormNO").Text = "QP-P";
-			Ui.Dialogs.Enqueue(QueryRows.Condition("materialname", "=", "QP乙'"));
+			Ui.Dialogs.Enqueue(QueryRows.Condition("物料名称", "=", "QP乙'"));
 			Ui.Click(screen, "Query");
 			Assert.Equal(new string[] {"QP-P2"}, QueryRows.Shown(screen, "formno"));
 			Assert.Equal(20m, QueryRows.Table(screen).Rows[0]["finishedqty"]);

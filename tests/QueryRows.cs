@@ -80,13 +80,13 @@ namespace Tests
 		}
 
 		/// <summary>
-		/// In the condition dialog, enters one condition and confirms.
+		/// In the condition dialog, enters one condition (column caption, operator, value) and confirms.
 		/// </summary>
 		public static Action<Form> Condition(string field, string op, string value)
 		{
 			return delegate(Form f)
 			{
-				Ui.Get<DataGridView>(f, "grid").Rows.Add("and", field, op, value);
+				Ui.Get<DataGridView>(f, "grid").Rows.Add("并且", field, op, value);
 				f.DialogResult = DialogResult.OK;
 			};
 		}
