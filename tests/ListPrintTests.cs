@@ -41,8 +41,21 @@ namespace Tests
 			DataGridView rows = Ui.Get<DataGridView>(preview, "grid");
 			Assert.Equal(1, rows.Rows.Count);
 			Assert.Equal(Ui.Get<DevExpress.XtraEditors.ButtonEdit>(editor, "bteMaterialNO").Text, rows.Rows[0].Cells["materialno"].Value);
-			main.Close();
 			new DbCommon.clsDbCommon().ExecuteNonQuery("delete from production_commissionprices where description = 'LP-1'");
+
+			list = Ui.Open(main, "加工单");
+			preview = Ui.Click(list, "print");
+			Assert.Equal(Ui.Rows("select * from production_processforms").Rows.Count, Ui.Get<DataGridView>(preview, "grid").Rows.Count);
+			preview.Close();
+			editor = Ui.Click(list, "modify");
+			Ui.Click(editor, "cancel");
+			preview = Ui.Click(editor, "print");
+			Assert.Equal(Ui.Rows("select formno from production_processforms order by formno").Rows[0][0], Ui.Get<DataGridView>(preview, "grid").Rows[0].Cells["formno"].Value);
+			// Finishing orders have no report.
+			list = Ui.Open(main, "完工单");
+			Assert.False(Button(list, "print").Visible);
+			Assert.False(Button(Ui.Click(list, "new"), "print").Visible);
+			main.Close();
 		}
 	}
 }
