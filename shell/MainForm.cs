@@ -22,6 +22,23 @@ namespace Shell
 			production.DropDownItems.Add(Item("单据头码", typeof(Production.FormNOPrefixes)));
 			production.DropDownItems.Add(Item("委外单价管理", typeof(Production.CommissionPrices)));
 			production.DropDownItems.Add(Item("工作单", typeof(Production.JobForms)));
+			production.DropDownItems.Add(Item("加工单", typeof(Production.ProcessForms)));
+			production.DropDownItems.Add(Item("完工单", typeof(Production.FinishingForms)));
+			production.DropDownItems.Add(Item("委外加工单", typeof(Production.CommissionForms)));
+			ToolStripMenuItem receipt = new ToolStripMenuItem("委外收货单");
+			receipt.Click += delegate
+			{
+				Production.CommissionReceipt f = new Production.CommissionReceipt();
+				f.MdiParent = this;
+				f.LoadForm(1, 0, 0, new SystemFramework.UserPermissions());
+			};
+			production.DropDownItems.Add(receipt);
+			production.DropDownItems.Add(Item("委外退料单", typeof(Production.CommissionReturns)));
+			production.DropDownItems.Add(Item("订单需求统计", typeof(Production.OrderMRA)));
+			production.DropDownItems.Add(Item("加工明细查询", typeof(Production.ProcessFormDetails)));
+			production.DropDownItems.Add(Item("完工单明细查询", typeof(Production.FinishingFormDetails)));
+			production.DropDownItems.Add(Item("委外明细查询", typeof(Production.CommissionFormDetails)));
+			production.DropDownItems.Add(Item("委外退料明细查询", typeof(Production.CommissionReturnDetails)));
 			menuStrip1.Items.Add(production);
 			MainMenuStrip = menuStrip1;
 			Controls.Add(menuStrip1);

@@ -218,7 +218,7 @@ namespace Tests
 			DataRow header = Ui.Rows("select * from production_jobforms where id=@p0", id).Rows[0];
 			Assert.Equal(R + " 改", header["description"]);
 			Assert.Equal(DateTime.Today, header["formdate"]);
-			Assert.Equal(new string[] {"您确定要删除当前明细吗?"}, Ui.Messages.ToArray());
+			Assert.Equal(new string[] {"确定要删除当前明细吗?"}, Ui.Messages.ToArray());
 			main.Close();
 		}
 	
@@ -309,8 +309,8 @@ namespace Tests
 			Form list = Ui.Open(main, "工作单");
 			Form editor = Open(list, R + "-C2");
 			string[] refer = {
-				"insert into production_processformdetails(formid,jobdetailid) values(0,@p0)",
-				"insert into production_commissionformdetails(formid,jobdetailid) values(0,@p0)",
+				"insert into production_processformdetails(formid,jobdetailid) values(-1,@p0)",
+				"insert into production_commissionformdetails(formid,jobdetailid) values(-1,@p0)",
 				"insert into purchase_requestforms(formno,jobid) values(@p2,@p1)"};
 			foreach(string sql in refer)
 			{
@@ -389,7 +389,7 @@ namespace Tests
 			int id = JobWithMrp(R + "-D1", 1);
 			new DbCommon.clsDbCommon().ExecuteNonQuery("update production_jobforms set checked=1 where id=@p0;"
 				+ "insert into production_jobformdetails(jobmrpid,wpid,quantity,manufactureqty) select id,1,10,10 from production_jobmrps where jobid=@p0 and parentid=0;"
-				+ "insert into production_processformdetails(formid,jobdetailid,quantity) values(0,currval('production_jobformdetails_id_seq'),10);"
+				+ "insert into production_processformdetails(formid,jobdetailid,quantity) values(-1,currval('production_jobformdetails_id_seq'),10);"
 				+ "insert into stock_workshopdeliverydetails(processitemid,materialid,quantity) values(currval('production_processformdetails_id_seq'),1,3);"
 				+ "insert into stock_batchmaterialrequisitiondetails(processitemid,materialid,quantity) values(currval('production_processformdetails_id_seq'),8,15);"
 				+ "insert into stock_batchmaterialreturndetails(processitemid,materialid,quantity) values(currval('production_processformdetails_id_seq'),8,5);"

@@ -57,6 +57,12 @@ namespace DevExpress.XtraGrid
 			}
 		}
 
+		// The new-item row stays a placeholder (no AddNew on the list): the view appends the data
+		// row when a value is written to it.
+		protected override void OnUserAddedRow(DataGridViewRowEventArgs e)
+		{
+		}
+
 		internal void ShowRows(DataView rows)
 		{
 			base.DataSource = rows;
