@@ -276,6 +276,15 @@ namespace DevExpress.XtraEditors
 		}
 
 		public AppearanceObject Appearance { get; private set; }
+
+		// Mono draws no caption on a button less than 8 pixels taller than the text, as the
+		// designer's 20-pixel buttons are; such a caption is drawn here.
+		protected override void OnPaint(PaintEventArgs e)
+		{
+			base.OnPaint(e);
+			if(TextRenderer.MeasureText(Text, Font).Height > ClientSize.Height - 8)
+				TextRenderer.DrawText(e.Graphics, Text, Font, ClientRectangle, Enabled ? ForeColor : SystemColors.GrayText, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
+		}
 	}
 
 	// The record navigator of a GridControl; the screens only hide its buttons.
