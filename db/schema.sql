@@ -1084,7 +1084,10 @@ begin
 		v_part := string_to_array(v_cols[i], ':');
 		insert into sys_objectcolumns(objectid, sno, fieldname, caption, gridcolumnwidth)
 		values (p_id, i, v_part[1], v_part[2], v_part[3]::int);
-		v_list := v_list || case when i > 1 then ',' else '' end || v_part[1];
+		-- The query screens (objects with no table) show the select's own column names, so
+		-- their visible columns are named by their captions.
+		v_list := v_list || case when i > 1 then ',' else '' end || v_part[1]
+			|| case when p_table is null and v_part[3] <> '0' then ' as "' || v_part[2] || '"' else '' end;
 	end loop;
 	insert into sys_objects(id, name, tablename, selectclause, orderclause, masterfield)
 	values (p_id, p_name, p_table, 'select ' || v_list || ' from ' || p_view, p_order, p_master);

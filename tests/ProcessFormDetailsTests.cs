@@ -15,24 +15,24 @@ namespace Tests
 			Form screen = Ui.Open(main, "加工明细查询");
 			Ui.Get<TextEdit>(screen, "txtJobNO").Text = "QP-";
 			Ui.Get<SimpleButton>(screen, "btnOK").PerformClick();
-			Assert.Equal(new string[] {"QP-P1"}, QueryRows.Shown(screen, "formno"));
+			Assert.Equal(new string[] {"QP-P1"}, QueryRows.Shown(screen, "加工单号"));
 			// P2 is dated 2001 and fully finished: "不显示已完工项目" is on at first.
 			Ui.Get<DateEdit>(screen, "dteProcessDateS").EditValue = new DateTime(2001, 1, 1);
 			Ui.Get<SimpleButton>(screen, "btnOK").PerformClick();
-			Assert.Equal(new string[] {"QP-P1"}, QueryRows.Shown(screen, "formno"));
+			Assert.Equal(new string[] {"QP-P1"}, QueryRows.Shown(screen, "加工单号"));
 			Ui.Get<CheckEdit>(screen, "chkFilter").Checked = false;
 			Ui.Get<SimpleButton>(screen, "btnOK").PerformClick();
-			Assert.Equal(new string[] {"QP-P1", "QP-P2"}, QueryRows.Shown(screen, "formno"));
+			Assert.Equal(new string[] {"QP-P1", "QP-P2"}, QueryRows.Shown(screen, "加工单号"));
 			ComboBoxEdit centres = Ui.Get<ComboBoxEdit>(screen, "cbeWorkCenters");
 			centres.SelectedItem = "电机车间";
 			Ui.Get<SimpleButton>(screen, "btnOK").PerformClick();
-			Assert.Equal(new string[] {"QP-P2"}, QueryRows.Shown(screen, "formno"));
+			Assert.Equal(new string[] {"QP-P2"}, QueryRows.Shown(screen, "加工单号"));
 			centres.SelectedIndex = -1;
 			ComboBoxEdit steps = Ui.Get<ComboBoxEdit>(screen, "cbeWPs");
 			steps.SelectedItem = "装配";
 			Ui.Get<TextEdit>(screen, "txtMaterialNO").Text = "QP-A";
 			Ui.Get<SimpleButton>(screen, "btnOK").PerformClick();
-			Assert.Equal(new string[] {"QP甲"}, QueryRows.Shown(screen, "materialname"));
+			Assert.Equal(new string[] {"QP甲"}, QueryRows.Shown(screen, "物料名称"));
 
 			// The report's parameters are the dates and the working procedure (not the work centre).
 			Ui.Click(screen, "Print");
@@ -48,10 +48,10 @@ namespace Tests
 			Ui.Get<TextEdit>(screen, "txtProcessFormNO").Text = "QP-P";
 			Ui.Dialogs.Enqueue(QueryRows.Condition("物料名称", "=", "QP乙'"));
 			Ui.Click(screen, "Query");
-			Assert.Equal(new string[] {"QP-P2"}, QueryRows.Shown(screen, "formno"));
-			Assert.Equal(20m, QueryRows.Table(screen).Rows[0]["finishedqty"]);
+			Assert.Equal(new string[] {"QP-P2"}, QueryRows.Shown(screen, "加工单号"));
+			Assert.Equal(20m, QueryRows.Table(screen).Rows[0]["完工数量"]);
 			Ui.Click(screen, "Refresh");
-			Assert.Equal(new string[] {"QP-P1", "QP-P2"}, QueryRows.Shown(screen, "formno"));
+			Assert.Equal(new string[] {"QP-P1", "QP-P2"}, QueryRows.Shown(screen, "加工单号"));
 			Ui.Click(screen, "Exit");
 			Assert.True(screen.IsDisposed);
 			main.Close();
