@@ -73,11 +73,7 @@ namespace CommonForms
 
 		private void LoadList()
 		{
-			int id = ID;
 			systemObject = ObjectList.Fill(grid, ObjectID, "");
-			foreach(DataGridViewRow r in grid.Rows)
-				if(Convert.ToInt32(r.Cells["id"].Value) == id)
-					grid.CurrentCell = r.Cells[grid.CurrentCell.ColumnIndex];
 		}
 
 		private void grid_DoubleClick(object sender, EventArgs e)

@@ -106,11 +106,7 @@ namespace CommonForms
 
 		private void LoadList()
 		{
-			int id = FormID;
 			forms = ObjectList.Fill(gridForms, FormsObjectID, "");
-			foreach(DataGridViewRow r in gridForms.Rows)
-				if(Convert.ToInt32(r.Cells["id"].Value) == id)
-					gridForms.CurrentCell = r.Cells[gridForms.CurrentCell.ColumnIndex];
 			LoadDetails();
 		}
 

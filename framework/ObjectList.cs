@@ -20,8 +20,12 @@ namespace CommonForms
 			return Fill(grid, Get(objectID), filter, args);
 		}
 
+		/// <summary>
+		/// A list filled again keeps the row that was current, where it is still there.
+		/// </summary>
 		public static clsSystemObjects Fill(DataGridView grid, clsSystemObjects so, string filter, params object[] args)
 		{
+			int[] current = SelectedIDs(grid, false);
 			string sql = so.GenerateSelectClause();
 			if(filter != "")
 				sql += (sql.IndexOf("where", 0) > 0 ? " and " : " where ") + filter;
@@ -36,6 +40,9 @@ namespace CommonForms
 				if(grid.Columns[i].Visible)
 					grid.Columns[i].Width = so.Columns[i].GridColumnWidth;
 			}
+			foreach(DataGridViewRow r in grid.Rows)
+				if(current.Length > 0 && System.Convert.ToInt32(r.Cells["id"].Value) == current[0])
+					grid.CurrentCell = r.Cells[grid.CurrentCell.ColumnIndex];
 			return so;
 		}
 
