@@ -23,6 +23,7 @@ namespace CommonForms
 		{
 			grid = ObjectList.NewGrid(false);
 			grid.DoubleClick += new EventHandler(grid_DoubleClick);
+			grid.Enter += new EventHandler(grid_Enter);
 			toolBar1 = new ToolBar();
 			toolBar1.Buttons.AddRange(new ToolBarButton[] {
 				ObjectList.Button("btnNew_Text", "new"), ObjectList.Button("btnModify_Text", "modify"),
@@ -63,11 +64,11 @@ namespace CommonForms
 		}
 
 		/// <summary>
-		/// 回到列表时重新读取，使编辑窗体保存的结果显示出来。
+		/// 回到列表时（焦点回到表格）重新读取，使编辑窗体保存的结果显示出来。
+		/// Mono 在最大化的子窗体关闭后不引发 Activated。
 		/// </summary>
-		protected override void OnActivated(EventArgs e)
+		private void grid_Enter(object sender, EventArgs e)
 		{
-			base.OnActivated(e);
 			LoadList();
 		}
 

@@ -71,7 +71,7 @@ namespace CommonForms
 		/// <summary>
 		/// 记录的简要说明，用于删除时的询问。
 		/// </summary>
-		protected virtual string GetBrief() { return ""; }
+		protected virtual string GetBrief() { return "当前记录"; }
 
 		protected override void OnLoad(EventArgs e)
 		{

@@ -173,6 +173,9 @@ namespace CommonForms
 				case "prev":
 				case "next":
 				case "last":
+					// 编辑中不离开当前单据（JobForm 自设按钮状态，编辑时上张仍可按）。
+					if(EditingStatus != 0)
+						break;
 					int id = GetNextFormID(Array.IndexOf(new string[] {"first", "prev", "next", "last"}, tag));
 					if(id != 0)
 					{

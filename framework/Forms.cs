@@ -39,6 +39,7 @@ namespace CommonForms
 			split.Orientation = Orientation.Horizontal;
 			split.Panel1.Controls.Add(gridForms);
 			split.Panel2.Controls.Add(gridDetails);
+			split.Enter += new EventHandler(split_Enter);
 			toolBar1 = new ToolBar();
 			toolBar1.Buttons.AddRange(new ToolBarButton[] {
 				ObjectList.Button("btnNew_Text", "new"), ObjectList.Button("btnModify_Text", "modify"),
@@ -98,9 +99,12 @@ namespace CommonForms
 			base.OnLoad(e);
 		}
 
-		protected override void OnActivated(EventArgs e)
+		/// <summary>
+		/// 回到列表时（焦点回到两个表格之一）重新读取，使编辑窗体保存的结果显示出来。
+		/// Mono 在最大化的子窗体关闭后不引发 Activated。
+		/// </summary>
+		private void split_Enter(object sender, EventArgs e)
 		{
-			base.OnActivated(e);
 			LoadList();
 		}
 

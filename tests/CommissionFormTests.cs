@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Grid;
@@ -79,6 +80,7 @@ namespace Tests
 			Ui.Click(list, "check");
 			Assert.Equal(false, Ui.Rows("select checked from production_commissionforms where formno=@p0", "CE" + k + "A").Rows[0][0]);
 			Form editor = Ui.Click(list, "modify");
+			editor.WindowState = FormWindowState.Maximized;
 			Ui.Click(editor, "cancel");
 			Ui.Click(editor, "check");
 			Assert.Equal(0, Ui.Get<RadioGroup>(editor, "rbgChecked").SelectedIndex);
@@ -98,9 +100,8 @@ namespace Tests
 			Ui.Click(editor, "last");
 			Assert.Equal(all.Rows[all.Rows.Count - 1][0], no.Text);
 			editor.Close();
-
-			list.Activate();
 			Application.DoEvents();
+			Assert.DoesNotContain("CE" + k + "A", Ui.Get<DataGridView>(list, "gridForms").Rows.Cast<DataGridViewRow>().Select(r => r.Cells["formno"].Value));
 			Commission.Select(list, "formno", "CE" + k + "B");
 			Ui.Click(list, "delete");
 			Assert.Equal(0, Ui.Rows("select id from production_commissionformdetails where formid in (select id from production_commissionforms where formno like @p0)", "CE" + k + "%").Rows.Count);

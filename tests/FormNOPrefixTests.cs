@@ -56,7 +56,8 @@ namespace Tests
 				if(r.Cells["formnoprefix"].Value.ToString() == "TPE")
 					grid.CurrentCell = r.Cells["formnoprefix"];
 			Assert.Equal("测试委外单", grid.CurrentRow.Cells["formname"].Value);
-			Ui.Click(list, "delete");
+			Ui.Click(Ui.Click(Ui.Click(list, "modify"), "cancel"), "delete");
+			Assert.Equal(new string[] {"确定要删除 当前记录 吗?"}, Ui.Messages.ToArray());
 			Assert.Equal(0, Ui.Rows("select * from production_formnoprefixes where formnoprefix='TPE'").Rows.Count);
 			main.Close();
 		}

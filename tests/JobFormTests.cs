@@ -249,6 +249,8 @@ namespace Tests
 			Select(list, R + "-N1");
 			Form editor = Ui.Click(list, "modify");
 			Assert.Equal(R + "-N1", No(editor));
+			Ui.Click(editor, "prev");
+			Assert.Equal(R + "-N1", No(editor));
 			Ui.Click(editor, "cancel");
 			DataTable all = Ui.Rows("select formno from production_jobforms order by formno");
 			Ui.Click(editor, "next");

@@ -21,6 +21,7 @@ namespace Tests
 			new DbCommon.clsDbCommon().ExecuteNonQuery("delete from production_workcenters where centerno='T-WC1'");
 			Form list = Ui.Open(main, "工作中心");
 			Form editor = Ui.Click(list, "new");
+			editor.WindowState = FormWindowState.Maximized;
 			Assert.IsType<Production.WorkCenter>(editor);
 			Fill(editor, "T-WC1", "测试中心", 0);
 			Ui.Get<MemoEdit>(editor, "mmeDescription").Text = "新建";
@@ -52,8 +53,6 @@ namespace Tests
 			Ui.Click(editor, "last");
 			Assert.Equal(all.Rows[all.Rows.Count - 1][0], Ui.Get<TextEdit>(editor, "txtCenterNO").Text);
 			editor.Close();
-
-			list.Activate();
 			Application.DoEvents();
 			DataGridView grid = Ui.Get<DataGridView>(list, "grid");
 			DataGridViewRow shown = null;
