@@ -7,6 +7,7 @@ namespace CommonForms
 {
 	/// <summary>
 	/// 单据编辑窗体：表头与明细。EditingStatus：0 浏览，1 新增，其它为修改。
+	/// 以浏览方式打开而未指定单据时显示末张单据，没有单据时新增。
 	/// 工具栏：0 新增，1 修改，2 删除，3 分隔，4 保存，5 取消，6 分隔，7 审核/反审核，8 分隔，
 	/// 9 首张，10 上张，11 下张，12 末张，13 分隔，14 打印，15 分隔，16 退出；子类的按钮加在其后。
 	/// </summary>
@@ -87,7 +88,9 @@ namespace CommonForms
 			InitUI();
 			DoSomething();
 			InitCustomizedToolbarButtons();
-			Reload(EditingStatus, FormID);
+			if(EditingStatus == 0 && FormID == 0)
+				OldFormID = FormID = GetNextFormID(3);
+			Reload(FormID == 0 ? 1 : EditingStatus, FormID);
 			base.OnLoad(e);
 		}
 

@@ -30,7 +30,7 @@ namespace Shell
 			{
 				Production.CommissionReceipt f = new Production.CommissionReceipt();
 				f.MdiParent = this;
-				f.LoadForm(1, 0, 0, new SystemFramework.UserPermissions());
+				f.LoadForm(0, 0, 0, new SystemFramework.UserPermissions());
 			};
 			production.DropDownItems.Add(receipt);
 			production.DropDownItems.Add(Item("委外退料单", typeof(Production.CommissionReturns)));

@@ -13,10 +13,13 @@ namespace Tests
 			+ "join production_receivecommitmentdetails d on d.formid=h.id join production_commissiondetails_view c on d.commissiondetailid=c.id "
 			+ "where h.ac and c.formno like @p0 order by d.sno";
 
-		// A new receipt from the menu for SUP002, picked, with one line picked from the open lines of the material.
+		// A new receipt from the menu (which shows the newest receipt, if any) for SUP002, picked, with one
+		// line picked from the open lines of the material.
 		private static Form NewReceipt(Shell.MainForm main, string materialNO)
 		{
 			Form receipt = Ui.Open(main, "委外收货单");
+			if(Ui.Get<TextEdit>(receipt, "txtFromNO").Text != "")
+				Ui.Click(receipt, "new");
 			Ui.Get<ComboBoxEdit>(receipt, "cbeFormTypes").SelectedIndex = 0;
 			Ui.Get<ComboBoxEdit>(receipt, "cbeStockStaffs").SelectedIndex = 1;
 			Ui.Get<ComboBoxEdit>(receipt, "cbeStorehouses").SelectedIndex = 0;
@@ -108,8 +111,11 @@ namespace Tests
 			new DbCommon.clsDbCommon().ExecuteNonQuery("insert into production_receivecommitments(formno, processor, ac) values (@p0, 2, false)", "RRE" + k + "AA");
 			Form receipt = NewReceipt(main, "RB" + k);
 			Ui.Click(receipt, "save");
+			string formNO = Ui.Get<TextEdit>(receipt, "txtFromNO").Text;
+			receipt.Close();
+			receipt = Ui.Open(main, "委外收货单");
 			TextEdit no = Ui.Get<TextEdit>(receipt, "txtFromNO");
-			string formNO = no.Text;
+			Assert.Equal(formNO, no.Text);
 			Ui.Click(receipt, "check");
 			Assert.Equal(0, Ui.Get<RadioGroup>(receipt, "rbgChecked").SelectedIndex);
 			Assert.Equal(true, Ui.Rows("select checked from production_receivecommitments where formno=@p0", formNO).Rows[0][0]);
