@@ -103,7 +103,8 @@ create table pbom_boms (
 	description text
 );
 
--- One component of a BOM: quantity = parent quantity * dosage / radix * (1 + lossrate).
+-- One component of a BOM: quantity = parent quantity * dosage / radix * (1 + lossrate / 100), the
+-- loss rate being a percentage.
 create table pbom_bomdetails (
 	id serial primary key,
 	bomid int not null,
@@ -795,8 +796,9 @@ end $$;
 -- execute generatemrp companyid,jobid,usestock,alllevels
 -- Explodes the approved BOM (pbom_boms checked, of the company) of every leaf MRP row of the job
 -- that has a quantity to make: one level, or level after level until no such leaf is left. A
--- child's gross quantity is the parent's make quantity * dosage / radix * (1 + lossrate), its unit
--- the material's stock unit; it is made when it has an approved BOM itself, else bought. With
+-- child's gross quantity is the parent's make quantity * dosage / radix * (1 + lossrate / 100), the
+-- loss rate being a percentage, and its unit the material's stock unit; it is made when it has an
+-- approved BOM itself, else bought. With
 -- usestock 1 the part covered by the stock balance not yet taken by other rows of the job for that
 -- material (quantity - make - buy) is neither made nor bought. Returns the rows added.
 create function generatemrp(p_companyid int, p_jobid int, p_usestock int, p_alllevels int) returns int language plpgsql as $$
@@ -828,7 +830,7 @@ begin
 				from pbom_bomdetails d left join pbom_materials m on d.materialid = m.id
 				where d.bomid = v_bomid order by d.sno, d.id
 			loop
-				v_qty := round(r.manufactureqty * c.dosage / coalesce(nullif(c.radix, 0), 1) * (1 + c.lossrate), 4);
+				v_qty := round(r.manufactureqty * c.dosage / coalesce(nullif(c.radix, 0), 1) * (1 + c.lossrate / 100), 4);
 				v_net := v_qty;
 				if p_usestock = 1 then
 					select coalesce((select balance from stock_stockbalances where materialid = c.materialid and companyid = p_companyid), 0)

@@ -55,9 +55,9 @@ insert into pbom_bomdetails(bomid, sno, materialid, dosage, radix, lossrate) val
 	(1, '0001', 2, 1, 1, 0),
 	(1, '0002', 3, 1, 1, 0),
 	(1, '0003', 8, 4, 1, 0),
-	(2, '0001', 4, 1, 2, 0.02),
+	(2, '0001', 4, 1, 2, 2),
 	(2, '0002', 5, 20, 1, 0),
-	(3, '0001', 7, 3, 10, 0.05),
+	(3, '0001', 7, 3, 10, 5),
 	(4, '0001', 8, 2, 1, 0);
 
 insert into engineering_workingprocedures(id, wpno, wpname, iscommissionwp) values

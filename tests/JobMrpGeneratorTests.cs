@@ -76,6 +76,8 @@ namespace Tests
 				Ui.Get<CheckEdit>(f, "checkEdit1").Checked = false;
 				Press(f, "simpleButton3");
 				seen.Add(Tree(tree.Nodes) + " " + Mrp(id));
+				Select(f, "R001");
+				seen.Add(Ui.Get<TextEdit>(f, "txtLossRate").Text);
 				Select(f, "S001");
 				seen.Add(string.Join(" ", new string[] {"txtMaterialNO", "txtQuantity", "txtManufactureQty", "txtPurchaseQty", "txtUnit", "txtDosage"}.Select(t => Ui.Get<TextEdit>(f, t).Text)) + " " + Analysed(f));
 				Press(f, "simpleButton5");
@@ -96,7 +98,7 @@ namespace Tests
 			Assert.Equal(new string[] {
 				"P001 P001:10:10:0:0",
 				"P001(R004,S001(R001,R002),S002(R003)) P001:10:10:0:0 S001:10:10:0:1 R001:5.1:0:5.1:2 R002:200:0:200:2 S002:10:10:0:1 R003:3.15:0:3.15:2 R004:40:0:40:1",
-				"S001 10 10 0 PCS 1 1", "7", "1",
+				"2.0000", "S001 10 10 0 PCS 1 1", "7", "1",
 				"P001(R004,S002) P001:10:10:0:0 S002:10:0:10:1 R004:40:0:40:1",
 				"P001 P001:10:10:0:0"}, seen.ToArray());
 			Assert.Equal("P001:10:10:0:0 S001:10:10:0:1 R001:5.1:0:0:2 R002:200:0:0:2 S002:10:10:0:1 R003:3.15:0:0:2 R004:40:0:0:1", Mrp(id));
