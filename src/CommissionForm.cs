@@ -676,6 +676,8 @@ namespace Production
 			   }
 			   catch
 			   {
+					MessageBox.Show(Dictionary["Msg_NoSupplierSelected"],Dictionary["Cap_OperationErrorTip"],MessageBoxButtons.OK,MessageBoxIcon.Error);
+					return false;
 			   }
 
 			   if(this.EditingStatus == EDITINGSTATUS.NewRecord)

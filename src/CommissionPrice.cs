@@ -407,9 +407,9 @@ namespace Production
 
 		/// <summary>
 		/// Direction 0 is the first record, 1 the previous, 2 the next and 3 the last, all ordered
-		/// by material number through the view. The current material number is the anchor for 1 and
-		/// 2, with single quotes doubled for the SQL literal. Returns 0 when there is no neighbour
-		/// or the query fails.
+		/// by material number and then id through the view. The current material number and id are
+		/// the anchor for 1 and 2, with single quotes doubled for the SQL literal. Returns 0 when
+		/// there is no neighbour or the query fails.
 		/// </summary>
 		protected override int GetNextID(int Direction)
 		{
@@ -420,19 +420,19 @@ namespace Production
 			switch(Direction)
 			{
 				case 0:
-					strSql="select top 1 id from production_commissionprices_view order by materialno asc";
+					strSql="select top 1 id from production_commissionprices_view order by materialno asc,id asc";
 					break;
 				case 1:
-					strSql="select top 1 id from production_commissionprices_view where materialno<'"+materialNO+"' order by materialno desc";
+					strSql="select top 1 id from production_commissionprices_view where materialno<'"+materialNO+"' or (materialno='"+materialNO+"' and id<@p0) order by materialno desc,id desc";
 					break;
 				case 2:
-					strSql="select top 1 id from production_commissionprices_view where materialno>'"+materialNO+"' order by materialno asc";
+					strSql="select top 1 id from production_commissionprices_view where materialno>'"+materialNO+"' or (materialno='"+materialNO+"' and id>@p0) order by materialno asc,id asc";
 					break;
 				case 3:
-					strSql="select top 1 id from production_commissionprices_view order by materialno desc";
+					strSql="select top 1 id from production_commissionprices_view order by materialno desc,id desc";
 					break;
 			}
-			System.Data.DataSet DS=db.GetCachedDataset(strSql);
+			System.Data.DataSet DS=db.GetCachedDataset(strSql,ID);
 			if(DS==null)
 				return 0;
 			if(DS.Tables[0].Rows.Count==0)

@@ -779,7 +779,7 @@ namespace Production
 				m_CommissionDetailID = 0;
 				try
 				{
-					m_SNO = this.gridView1.GetRowCellValue(m_RowHandle,this.gridView1.Columns[1]).ToString().Replace("'", "''");
+					m_SNO = this.gridView1.GetRowCellValue(m_RowHandle,this.gridView1.Columns[1]).ToString();
 				}
 				catch
 				{}

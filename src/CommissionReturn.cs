@@ -740,7 +740,7 @@ namespace Production
 				int commissionDetailID=0;
 				try
 				{
-					strSNO=this.gridView1.GetRowCellValue(i,gridView1.Columns[1]).ToString().Replace("'","''");
+					strSNO=this.gridView1.GetRowCellValue(i,gridView1.Columns[1]).ToString();
 				}
 				catch
 				{

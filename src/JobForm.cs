@@ -764,7 +764,7 @@ namespace Production {
 			} else {
 				// The header only changes while the form is unchecked. An approved job keeps its
 				// stored header even though the statement runs.
-				strSql="update production_jobforms set formdate='"+dt.ToShortDateString()+"',manufacturedate='"+dtManufacture.Year.ToString()+"-"+dtManufacture.Month.ToString()+"-"+dtManufacture.Day.ToString()
+				strSql="update production_jobforms set formdate='"+dt.Year.ToString()+"-"+dt.Month.ToString()+"-"+dt.Day.ToString()+"',manufacturedate='"+dtManufacture.Year.ToString()+"-"+dtManufacture.Month.ToString()+"-"+dtManufacture.Day.ToString()
 					+"',deliveryDate='"+dtDelivery.Year.ToString()+"-"+dtDelivery.Month.ToString()+"-"+dtDelivery.Day.ToString()+"',workcenterid="+this.cboWorkCenters.SelectedValue
 					+",storehouseID="+this.cboStorehouses.SelectedValue+",description='"+this.mmeDescription.Text.Replace("'","''")+"',formtype="+(this.cbeFormTypes.SelectedItem as SystemFramework.ComboItem).Value+" where checked=0 and id=" + this.FormID.ToString();
 				dbCommon.ExecuteNonQuery(strSql);

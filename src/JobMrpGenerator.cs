@@ -1485,11 +1485,10 @@ namespace Production
 				quantity = 0;
 			}
 
-			// The split must add up exactly to the gross requirement; the comparison is exact
-			// floating-point equality, so 3.3 + 6.7 typed by the user is accepted only if the
-			// doubles sum to the parsed total. Unparsable boxes count as zero, so an empty
-			// purchase box with manufacture equal to the total passes.
-			if(quantity != purchaseQty + manufactureQty)
+			// The split must add up to the gross requirement at the four decimals it is stored
+			// with, so 3.3 + 6.7 typed by the user equals 10. Unparsable boxes count as zero, so an
+			// empty purchase box with manufacture equal to the total passes.
+			if(quantity != Math.Round(purchaseQty + manufactureQty, 4))
 			{
 				MessageBox.Show("外购数量加自制数量应等于需求数量!","操作提示",
 					MessageBoxButtons.OK,MessageBoxIcon.Asterisk);
@@ -1580,15 +1579,13 @@ namespace Production
 		}
 
 		/// <summary>
-		/// Form details are deleted before the checked-job test, so they are removed even when the
-		/// job turns out to be locked or the user declines.
+		/// Form details are deleted only after the checked-job test and the confirmation.
 		/// </summary>
 		private void simpleButton9_Click(object sender, System.EventArgs e)
 		{
 			string SQL = "delete from production_jobformdetails where jobmrpid in" + 
 				"(select id from production_jobmrps where jobid=" + JobID.ToString() + ")";
 			DbCommon.clsDbCommon myDbClass = new DbCommon.clsDbCommon();
-			myDbClass.ExecuteNonQuery(SQL);
 
 			if(JobIsChecked())
 			{
@@ -1601,16 +1598,18 @@ namespace Production
 				Dictionary["Cap_OperationQuery"],MessageBoxButtons.YesNo,MessageBoxIcon.Question) !=
 				DialogResult.Yes)
 				return;
-
-			// All MRP rows of the job are deleted before the grouped insert reads from the same
-			// table for that job, so the insert finds no rows to sum.
-			SQL = "delete from production_jobmrps where jobid=" + JobID.ToString();
 			myDbClass.ExecuteNonQuery(SQL);
 
 			SQL = "insert into production_jobmrps(jobid,materialid,quantity,manufactureqty,purchaseqty) " +
 				"select " + JobID.ToString() + " as jobid,materialid,sum(quantity) as quantity,sum(manufactureqty) as manufactureqty," + 
                 "sum(purchaseqty) as purchaseqty from production_jobmrps where jobid=" + JobID.ToString() + 
                 " group by materialid";
+			myDbClass.ExecuteNonQuery(SQL);
+
+			// The grouped rows are inserted first, so each material's newest row is its sum and
+			// every older row of the job is deleted.
+			SQL = "delete from production_jobmrps where jobid=" + JobID.ToString() +
+				" and id not in (select max(id) from production_jobmrps group by jobid,materialid)";
 			myDbClass.ExecuteNonQuery(SQL);
 		}
 	}

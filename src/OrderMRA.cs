@@ -198,11 +198,11 @@ namespace Production
 				}
 				if (strL.Length > 0)
 				{
-					strL += " and netqty" + this.cbeOPerators.SelectedText + dblNetQty;
+					strL += " and netqty" + this.cbeOPerators.Text + dblNetQty;
 				}
 				else
 				{
-					strL =  "netqty" + this.cbeOPerators.SelectedText + dblNetQty;
+					strL =  "netqty" + this.cbeOPerators.Text + dblNetQty;
 				}
 			}
 
@@ -762,7 +762,8 @@ namespace Production
 					{	
 						return;
 					}
-					this.ToPQ();
+					if(!this.ToPQ())
+						MessageBox.Show(Dictionary["Msg_UnknownError"], Dictionary["Cap_OperationErrorTip"], MessageBoxButtons.OK, MessageBoxIcon.Error );
 					return;		
 
 				case "setting":
@@ -797,7 +798,7 @@ namespace Production
 						+ String.Format("{0,2:00}",DeliveryDateE.Day);
 					if(this.dt == null || this.dt.Rows.Count == 0)
 					{
-						MessageBox.Show("", "", MessageBoxButtons.OK, MessageBoxIcon.Error );
+						MessageBox.Show("没有可打印的数据!", "操作提示", MessageBoxButtons.OK, MessageBoxIcon.Error );
 						return;						
 					}
 

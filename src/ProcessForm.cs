@@ -123,11 +123,12 @@ namespace Production
 				}
 				txtFromNO.Text = ds.Tables[0].Rows[0]["formno"].ToString();
 				dteFormDate.EditValue = formdate;
+				this.cbeWorkCenters.SelectedIndex = -1;
 				for(int i = 0;i<cbeWorkCenters.Properties.Items.Count;i++)
 				{
-					this.cbeWorkCenters.SelectedIndex = i;
-					if((cbeWorkCenters.SelectedItem as ComboItem).Value == ds.Tables[0].Rows[0]["workcenterID"].ToString())
+					if((cbeWorkCenters.Properties.Items[i] as ComboItem).Value == ds.Tables[0].Rows[0]["workcenterID"].ToString())
 					{
+						this.cbeWorkCenters.SelectedIndex = i;
 						break;
 					}
 				}

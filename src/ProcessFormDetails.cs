@@ -741,6 +741,8 @@ namespace Production
 					}
 					catch
 					{
+						System.Windows.Forms.MessageBox.Show(Dictionary["Msg_DateError"],
+							Dictionary["Cap_PrintErr"],System.Windows.Forms.MessageBoxButtons.OK,System.Windows.Forms.MessageBoxIcon.Error);
 						return;
 					}
 					fromperiod=d.Year.ToString()+"-"+string.Format("{0,2:00}",d.Month)+"-"+string.Format("{0,2:00}",d.Day);
@@ -750,6 +752,8 @@ namespace Production
 					}
 					catch
 					{
+						System.Windows.Forms.MessageBox.Show(Dictionary["Msg_DateError"],
+							Dictionary["Cap_PrintErr"],System.Windows.Forms.MessageBoxButtons.OK,System.Windows.Forms.MessageBoxIcon.Error);
 						return;
 					}
 					toperiod=d.Year.ToString()+"-"+string.Format("{0,2:00}",d.Month)+"-"+string.Format("{0,2:00}",d.Day);

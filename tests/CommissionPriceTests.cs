@@ -55,6 +55,12 @@ namespace Tests
 			rows = Ui.Rows("select * from production_commissionprices_view where description='CP-2'");
 			Assert.Equal("R003", rows.Rows[0]["materialno"]);
 			Assert.Equal(2m, rows.Rows[0]["price"]);
+			// Another price of the same material is the next one, and this one its previous.
+			new DbCommon.clsDbCommon().ExecuteNonQuery("insert into production_commissionprices(processor,materialid,wpid,price,currency,pricingunit,description) select processor,materialid,wpid,3,currency,pricingunit,'CP-5' from production_commissionprices where description='CP-2'");
+			Ui.Click(editor, "next");
+			Assert.Equal("CP-5", Ui.Get<MemoEdit>(editor, "mmeDescription").Text);
+			Ui.Click(editor, "prev");
+			Assert.Equal("CP-2", Ui.Get<MemoEdit>(editor, "mmeDescription").Text);
 
 			DataTable all = Ui.Rows("select materialno from production_commissionprices_view order by materialno");
 			Ui.Click(editor, "first");

@@ -98,7 +98,7 @@ namespace Tests
 			Ui.Get<TextEdit>(screen, "txtMaterialNO").Text = "OM-X";
 			Ui.Get<SimpleButton>(screen, "btnOK").PerformClick();
 			Ui.Click(screen, "Print");
-			Assert.Equal(new string[] {""}, Ui.Messages.ToArray());
+			Assert.Equal(new string[] {"没有可打印的数据!"}, Ui.Messages.ToArray());
 			Assert.Null(QueryRows.Preview());
 			main.Close();
 		}

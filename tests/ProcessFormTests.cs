@@ -189,6 +189,9 @@ namespace Tests
 			Assert.Equal(all.Rows[all.Rows.Count - 1][0], no.Text);
 			Ui.Click(editor, "prev");
 			Assert.Equal(all.Rows[all.Rows.Count - 2][0], no.Text);
+			// A work centre of another company is not listed, so none is shown.
+			new DbCommon.clsDbCommon().ExecuteNonQuery("update production_processforms set workcenterid=4 where id=@p0", second);
+			Assert.Equal(-1, Ui.Get<ComboBoxEdit>(Open(list, second), "cbeWorkCenters").SelectedIndex);
 
 			editor = Open(list, first);
 			Ui.Click(editor, "delete");

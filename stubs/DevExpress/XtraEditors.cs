@@ -108,9 +108,6 @@ namespace DevExpress.XtraEditors
 			set { SelectedIndex = value == null ? -1 : Items.IndexOf(value); }
 		}
 
-		// The text of the chosen item (a drop-down list has no highlighted text of its own).
-		public new string SelectedText { get { return SelectedIndex < 0 ? "" : GetItemText(SelectedItem); } }
-
 		protected override void OnSelectedIndexChanged(EventArgs e)
 		{
 			base.OnSelectedIndexChanged(e);
