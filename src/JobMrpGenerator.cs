@@ -1486,8 +1486,8 @@ namespace Production
 			}
 
 			// The split must add up to the gross requirement at the four decimals it is stored
-			// with, so 3.3 + 6.7 typed by the user equals 10. Unparsable boxes count as zero, so an
-			// empty purchase box with manufacture equal to the total passes.
+			// with, so 1.05 + 2.1 typed by the user equals 3.15. Unparsable boxes count as zero, so
+			// an empty purchase box with manufacture equal to the total passes.
 			if(quantity != Math.Round(purchaseQty + manufactureQty, 4))
 			{
 				MessageBox.Show("外购数量加自制数量应等于需求数量!","操作提示",
