@@ -370,7 +370,7 @@ namespace Production
 
 		  private void ribeJobNO_ButtonClick(object sender, DevExpress.XtraEditors.Controls.ButtonPressedEventArgs e)
 		  {
-			   string FormID = "";
+			   string strJobDetailIDs = "";
 			   string strSQL = "";
 			   int rowHandle = 0;
 			   int SupplierID = 0;
@@ -415,22 +415,22 @@ namespace Production
 			   }
 
 			   Selector1 selector = new Selector1();
-			   int[] FormIDs = selector.LoadForm(7013,"commissionqty-commissionedqty>0",SupplierID,CurrencyID);
-			   if(FormIDs == null) return;
+			   int[] JobDetailIDs = selector.LoadForm(7013,"commissionqty-commissionedqty>0",SupplierID,CurrencyID);
+			   if(JobDetailIDs == null) return;
 
-			   for(int i=0; i<FormIDs.Length; i++)
+			   for(int i=0; i<JobDetailIDs.Length; i++)
 			   {
-					if(i< (FormIDs.Length-1))
+					if(i< (JobDetailIDs.Length-1))
 					{
-						 FormID = FormID + FormIDs[i].ToString() + ",";
+						 strJobDetailIDs = strJobDetailIDs + JobDetailIDs[i].ToString() + ",";
 					}
 					else
 					{
-						 FormID += FormIDs[i].ToString();
+						 strJobDetailIDs += JobDetailIDs[i].ToString();
 					}
 			   }
 
-			   strSQL = "select * from production_jobformdetails_view where id in ("+FormID+")";
+			   strSQL = "select * from production_jobformdetails_view where id in ("+strJobDetailIDs+")";
 			   DbCommon.clsDbCommon DbCommon = new DbCommon.clsDbCommon();
 			   DataSet TempDataSet = DbCommon.GetCachedDataset(strSQL);
 			   if(TempDataSet == null) return;
@@ -593,7 +593,7 @@ namespace Production
 		  {
 			   int NewFormID = 0;
 			   string strSQL = "";
-			   string strFormID = this.txtFromNO.Text.Replace("'","''");
+			   string strFormNO = this.txtFromNO.Text.Replace("'","''");
 			   DbCommon.clsDbCommon DbCommon = new DbCommon.clsDbCommon();
 
 			   switch(Direction)
@@ -602,10 +602,10 @@ namespace Production
 						 strSQL = "select top 1 id from production_commissionforms order by formno asc";
 						 break;
 					case 1:		// previous record
-						 strSQL = "select top 1 id from production_commissionforms where formno<'" + strFormID + "' order by formno desc";
+						 strSQL = "select top 1 id from production_commissionforms where formno<'" + strFormNO + "' order by formno desc";
 						 break;
 					case 2:		// next record
-						 strSQL = "select top 1 id from production_commissionforms where formno>'" + strFormID + "' order by formno asc";
+						 strSQL = "select top 1 id from production_commissionforms where formno>'" + strFormNO + "' order by formno asc";
 						 break;
 					case 3:		// last record
 						 strSQL = "select top 1 id from production_commissionforms order by formno desc";

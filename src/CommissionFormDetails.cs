@@ -669,7 +669,7 @@ namespace Production
         {
             Query qc;
             DateTime dt;
-            string s, s1;
+            string startDate, endDate;
             int result;
             switch (e.Button.Tag.ToString().ToLower())
             {
@@ -691,7 +691,7 @@ namespace Production
                     {
                         return;
                     }
-                    s = dt.Year + "-" + string.Format("{0,2:00}", dt.Month) + "-" + string.Format("{0,2:00}", dt.Day);
+                    startDate = dt.Year + "-" + string.Format("{0,2:00}", dt.Month) + "-" + string.Format("{0,2:00}", dt.Day);
 
                     try
                     {
@@ -701,7 +701,7 @@ namespace Production
                     {
                         return;
                     }
-                    s1 = dt.Year + "-" + string.Format("{0,2:00}", dt.Month) + "-" + string.Format("{0,2:00}", dt.Day);
+                    endDate = dt.Year + "-" + string.Format("{0,2:00}", dt.Month) + "-" + string.Format("{0,2:00}", dt.Day);
 
                     PrintingForm p = new PrintingForm();
 
@@ -713,7 +713,7 @@ namespace Production
                     this.Cursor = Cursors.WaitCursor;
                     Application.DoEvents();
 
-                    result = p.LoadForm(7908, this.rptSql, new string[] { s, s1 });
+                    result = p.LoadForm(7908, this.rptSql, new string[] { startDate, endDate });
 
                     this.Cursor = Cursors.Default;
                     ths.Abort();

@@ -924,14 +924,14 @@ namespace Production
 		{
 			int[] result=new int[]{};
 			System.Reflection.Assembly ass=System.Reflection.Assembly.LoadFrom(SystemFramework.Global.EngineeringAssemblyFile);
-			Type[] baseFormController=ass.GetTypes();
-			for(int i=0;i<baseFormController.Length;i++)
+			Type[] types=ass.GetTypes();
+			for(int i=0;i<types.Length;i++)
 			{
-				if(baseFormController[i].Name=="Materials")
+				if(types[i].Name=="Materials")
 				{
 					Object o = ass.CreateInstance("Engineering.Materials");
 					Object[] paras=new Object[]{false,(sender as DevExpress.XtraEditors.ButtonEdit).Text};
-					result=baseFormController[i].InvokeMember("LoadForm", System.Reflection.BindingFlags.InvokeMethod, null, o, paras) as int[];
+					result=types[i].InvokeMember("LoadForm", System.Reflection.BindingFlags.InvokeMethod, null, o, paras) as int[];
 					break;
 				}
 			}
@@ -957,14 +957,14 @@ namespace Production
 		{
 			int[] result=new int[]{};
 			System.Reflection.Assembly ass=System.Reflection.Assembly.LoadFrom(SystemFramework.Global.BasalDataAssemblyFile);
-			Type[] baseFormController=ass.GetTypes();
-			for(int i=0;i<baseFormController.Length;i++)
+			Type[] types=ass.GetTypes();
+			for(int i=0;i<types.Length;i++)
 			{
-				if(baseFormController[i].Name=="Suppliers")
+				if(types[i].Name=="Suppliers")
 				{
 					Object o = ass.CreateInstance("BasalData.Suppliers");
 					Object[] paras=new Object[]{false};
-					result=baseFormController[i].InvokeMember("LoadForm", System.Reflection.BindingFlags.InvokeMethod, null, o, paras) as int[];
+					result=types[i].InvokeMember("LoadForm", System.Reflection.BindingFlags.InvokeMethod, null, o, paras) as int[];
 					break;
 				}
 			}
@@ -1003,14 +1003,14 @@ namespace Production
 		{
 			int[] result=new int[]{};
 			System.Reflection.Assembly ass=System.Reflection.Assembly.LoadFrom(SystemFramework.Global.EngineeringAssemblyFile);
-			Type[] baseFormController=ass.GetTypes();
-			for(int i=0;i<baseFormController.Length;i++)
+			Type[] types=ass.GetTypes();
+			for(int i=0;i<types.Length;i++)
 			{
-				if(baseFormController[i].Name=="WorkingProcedures")
+				if(types[i].Name=="WorkingProcedures")
 				{
 					Object o = ass.CreateInstance("Engineering.WorkingProcedures");
 					Object[] paras=new Object[]{false};
-					result=baseFormController[i].InvokeMember("LoadForm", System.Reflection.BindingFlags.InvokeMethod, null, o, paras) as int[];
+					result=types[i].InvokeMember("LoadForm", System.Reflection.BindingFlags.InvokeMethod, null, o, paras) as int[];
 					break;
 				}
 			}

@@ -52,20 +52,20 @@ namespace Production
             System.Int32 EditingStatus,
             int moduleID)
         {
-            Production.CommissionPrice _editEasyActImpFee;
-            _editEasyActImpFee = new Production.CommissionPrice();
-            _editEasyActImpFee.MdiParent = this.MdiParent;
+            Production.CommissionPrice objEditor;
+            objEditor = new Production.CommissionPrice();
+            objEditor.MdiParent = this.MdiParent;
 
-            _editEasyActImpFee.Text = this.Text;
+            objEditor.Text = this.Text;
             if (EditingStatus == (int)CommonForms.Forms.FormEditStatuses.Create)
             {
                 // A new entry has no selected row yet, so the editor is opened with ID 0 instead
                 // of the browser's current ID.
-                _editEasyActImpFee.LoadForm(EditingStatus, ObjectID, ReportID, 0, this.Permissions, moduleID);
+                objEditor.LoadForm(EditingStatus, ObjectID, ReportID, 0, this.Permissions, moduleID);
             }
             else
             {
-                _editEasyActImpFee.LoadForm(EditingStatus, ObjectID, ReportID, base.ID, this.Permissions, moduleID);
+                objEditor.LoadForm(EditingStatus, ObjectID, ReportID, base.ID, this.Permissions, moduleID);
             }
         }
 

@@ -774,8 +774,8 @@ namespace Production
 			this.gridView1.AddNewRow();
 			while (m_RowHandle < this.gridView1.RowCount) 
 			{
-				string detaiID = "";
-				int m_recCommissionDetailID = 0;
+				string detailID = "";
+				int m_ReasonCodeID = 0;
 				m_CommissionDetailID = 0;
 				try
 				{
@@ -787,11 +787,11 @@ namespace Production
 
 				try
 				{
-					detaiID = this.gridView1.GetRowCellValue(m_RowHandle,this.gridView1.Columns[0]).ToString();
+					detailID = this.gridView1.GetRowCellValue(m_RowHandle,this.gridView1.Columns[0]).ToString();
 				}
 				catch
 				{
-					detaiID = "";
+					detailID = "";
 				}
 				try
 				{
@@ -811,11 +811,11 @@ namespace Production
 				}
 				try
 				{
-					m_recCommissionDetailID = Convert.ToInt32(this.gridView1.GetRowCellValue(m_RowHandle,this.gridView1.Columns[12]).ToString());
+					m_ReasonCodeID = Convert.ToInt32(this.gridView1.GetRowCellValue(m_RowHandle,this.gridView1.Columns[12]).ToString());
 				}
 				catch
 				{
-					m_recCommissionDetailID = 0;
+					m_ReasonCodeID = 0;
 				}
 				try
 				{
@@ -828,7 +828,7 @@ namespace Production
 
 				if ((m_CommissionDetailID > 0) && (m_Quantity>0)) 
 				{
-					if (detaiID != "") 
+					if (detailID != "") 
 					{
 						sqlStr="update production_ReceiveCommitmentDetails set sno='"
 							+ m_SNO.Replace("'","''")
@@ -839,9 +839,9 @@ namespace Production
 							+ ",pricingQty=" 
 							+ m_PricingQty.ToString()
 							+ ",reasoncodeid=" 
-							+ m_recCommissionDetailID.ToString()
+							+ m_ReasonCodeID.ToString()
 							+ " where id='"
-							+ detaiID.ToString()
+							+ detailID.ToString()
 							+ "'";
 						int m_row;
 						m_row = dbc.ExecuteNonQuery(sqlStr);
@@ -863,7 +863,7 @@ namespace Production
 							+ "," 
 							+ m_PricingQty.ToString()
 							+ "," 
-							+ m_recCommissionDetailID.ToString()
+							+ m_ReasonCodeID.ToString()
 							+ ")";
 						int m_row;
 						m_row = dbc.ExecuteNonQuery(sqlStr);

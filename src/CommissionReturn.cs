@@ -630,7 +630,7 @@ namespace Production
 		}
 		protected override int GetNextFormID(int Direction)
 		{
-			int intTmp=0;
+			int intFormID=0;
 			string pSql="";
 			string strFormNO=this.txtFromNO.Text.Replace("'","''");
 			clsDbCommon pBll=new clsDbCommon();
@@ -654,13 +654,13 @@ namespace Production
 			if(ds.Tables[0].Rows.Count==0)return 0;
 			try
 			{
-				intTmp=System.Convert.ToInt32(ds.Tables[0].Rows[0][0].ToString());
+				intFormID=System.Convert.ToInt32(ds.Tables[0].Rows[0][0].ToString());
 			}
 			catch
 			{
-				intTmp=0;
+				intFormID=0;
 			}				
-			return intTmp;
+			return intFormID;
 		}
 		protected override bool IsValidated()
 		{

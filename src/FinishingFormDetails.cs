@@ -814,7 +814,7 @@ namespace Production
                     {
                         DateTime dd;
                         string s_d,e_d;
-                        int v;
+                        int ret;
 
                         // Printing stops silently if either date cannot be parsed. No message is
                         // shown.
@@ -857,15 +857,15 @@ namespace Production
                         // The report uses rptSql as built by the last LoadData call. Filter edits
                         // made after the last query or OK are not in the printed set until the
                         // grid is reloaded.
-                        v = m_dlg.LoadForm(7907, rptSql,s_d,e_d);
+                        ret = m_dlg.LoadForm(7907, rptSql,s_d,e_d);
                         this.Cursor = Cursors.Default;
                         thr.Abort();
 
                         // LoadForm returns 0 when the report is ready. It returns -1 for a
                         // template problem, and any other value is reported as a data source
                         // problem.
-                        if (v == 0) m_dlg.Show();
-                        else if (v == -1)
+                        if (ret == 0) m_dlg.Show();
+                        else if (ret == -1)
                         {
                             MessageBox.Show(Dictionary["Msg_ReportTemplateError"], Dictionary["Cap_PrintErr"], MessageBoxButtons.OK, MessageBoxIcon.Error);
                             m_dlg.Close();

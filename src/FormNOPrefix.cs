@@ -102,7 +102,7 @@ namespace Production
 		/// </summary>
 		protected override int GetNextID(int Direction)
 		{
-			int width =0;
+			int id =0;
 			string sqlStr = "";
 			// Single quotes are doubled because the prefix is embedded in a quoted SQL literal.
 			string formnoprefix = txtFormNOPrefix.Text.Replace("'","''");
@@ -132,13 +132,13 @@ namespace Production
 
 			try
 			{
-				width = Convert.ToInt32(ds.Tables[0].Rows[0][0].ToString());
+				id = Convert.ToInt32(ds.Tables[0].Rows[0][0].ToString());
 			}
 			catch
 			{
-				width = 0;
+				id = 0;
 			}
-			return width;
+			return id;
 		}
 
 		protected override void LoadData()

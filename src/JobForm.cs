@@ -245,7 +245,7 @@ namespace Production {
 		/// </summary>
 		protected override void InitGrid() {
 			this.InitGridJobDetails();
-			this.InitGirdOrderDetails();
+			this.InitGridOrderDetails();
 			this.InitGridMRP();
 			this.InitGridJobFormDetails();
 		}
@@ -557,7 +557,7 @@ namespace Production {
 		/// <summary>
 		/// 初始化"相关订单"界面
 		/// </summary>
-		private void InitGirdOrderDetails() {
+		private void InitGridOrderDetails() {
 			this.gvwOrderDetails.Columns[0].Caption=Dictionary["OrderNO"];
 			this.gvwOrderDetails.Columns[1].Caption=Dictionary["CustomerName"];
 			this.gvwOrderDetails.Columns[2].Caption=Dictionary["MaterialNO"];
@@ -740,7 +740,7 @@ namespace Production {
 		/// <returns></returns>
 		protected override bool SaveData() {
 			string strSql="";
-			string strPrefix="";
+			string strSNO="";
 			DateTime dt,dtManufacture,dtDelivery;
 			DbCommon.clsDbCommon dbCommon=new DbCommon.clsDbCommon();
 			DataSet ds;
@@ -783,11 +783,11 @@ namespace Production {
 				} catch {}
 
 				try {
-					strPrefix=this.gvwJobDetails.GetRowCellValue(i,this.gvwJobDetails.Columns[1]).ToString().Replace("'","''");
+					strSNO=this.gvwJobDetails.GetRowCellValue(i,this.gvwJobDetails.Columns[1]).ToString().Replace("'","''");
 				}catch{}
 				// When a row has no sequence number, its 1-based position is used, zero-padded to
 				// four digits. For example, the third row (i=2) gets "0003".
-				if(strPrefix=="") strPrefix=String.Format("{0,4:0000}",i+1);
+				if(strSNO=="") strSNO=String.Format("{0,4:0000}",i+1);
 				try {
 					materialID=Convert.ToInt32(this.gvwJobDetails.GetRowCellValue(i,this.gvwJobDetails.Columns[14]).ToString());
 				}catch{}
@@ -808,13 +808,13 @@ namespace Production {
 				// An ID of 0 means the row has no database record yet, so it is inserted. Any
 				// other ID updates the existing record.
 				if(ID==0) {
-					strSql="insert into production_jobdetails(sno,jobid,materialid,orderqty,quantity,deliverydate,orderdetailid) values('"+strPrefix+"',"+this.FormID.ToString()+","
+					strSql="insert into production_jobdetails(sno,jobid,materialid,orderqty,quantity,deliverydate,orderdetailid) values('"+strSNO+"',"+this.FormID.ToString()+","
 						+materialID.ToString()+",0,"+quantity.ToString()+",'"
 						+dt.Year.ToString()+"-"+dt.Month.ToString()+"-"+dt.Day.ToString()+"',"+orderdetailid.ToString()+")";
 					dbCommon.ExecuteNonQuery(strSql);
 				} else {
 					strSql="update production_jobdetails set materialid="+materialID.ToString()+",quantity="+quantity.ToString()
-						+",deliverydate='"+dt.Year.ToString()+"-"+dt.Month.ToString()+"-"+dt.Day.ToString()+"',sno='"+strPrefix+"',orderdetailid="+orderdetailid.ToString()
+						+",deliverydate='"+dt.Year.ToString()+"-"+dt.Month.ToString()+"-"+dt.Day.ToString()+"',sno='"+strSNO+"',orderdetailid="+orderdetailid.ToString()
 						+" where id="+ID.ToString();
 					dbCommon.ExecuteNonQuery(strSql);
 				}
@@ -893,7 +893,7 @@ namespace Production {
 		/// 审核工作单
 		/// </summary>
 		protected override void CheckForm() {
-			int num=0;
+			int count=0;
 			string strSql="";
 			DbCommon.clsDbCommon dbCommon=new DbCommon.clsDbCommon();
 			DataSet ds;
@@ -919,11 +919,11 @@ namespace Production {
 				if(ds==null) return;
 				if(ds.Tables[0].Rows.Count==0) return;
 				try {
-					num=Convert.ToInt32(ds.Tables[0].Rows[0][0].ToString());
+					count=Convert.ToInt32(ds.Tables[0].Rows[0][0].ToString());
 				} catch {
-					num=0;
+					count=0;
 				}
-				if(num>0) {
+				if(count>0) {
 					MessageBox.Show(Dictionary["Msg_JobHadRelativeProcessItems"],Dictionary["Cap_OperationTip"],MessageBoxButtons.OK,MessageBoxIcon.Error);
 					return;
 				}
@@ -2227,8 +2227,8 @@ namespace Production {
 		/// <param name="materialID"></param>
 		private void LoadUnManufactured(int materialID) {
 			if(materialID<=0) return;
-			ShowUnManufactured showNManufactured=new ShowUnManufactured();
-			showNManufactured.LoadForm(materialID);
+			ShowUnManufactured showUnManufactured=new ShowUnManufactured();
+			showUnManufactured.LoadForm(materialID);
 		}
 
 		/// <summary>

@@ -65,7 +65,7 @@ namespace Production
 		/// <returns></returns>
 		protected override bool CanBeUnChecked(int formID) 
 		{
-			int temp=0;
+			int count=0;
 			string strSql="";
 			DbCommon.clsDbCommon ClsDb = new DbCommon.clsDbCommon();
 			strSql = "select checked from production_jobforms where id=" + formID.ToString()+ " and closed=0";
@@ -98,8 +98,8 @@ namespace Production
 				if(dsLocal.Tables[0].Rows.Count==0)
 					return false;
 				// An unparsable count is taken as 0 and lets the check pass.
-				try{temp=Convert.ToInt32(dsLocal.Tables[0].Rows[0][0].ToString());}catch{temp=0;}
-				if(temp>0)
+				try{count=Convert.ToInt32(dsLocal.Tables[0].Rows[0][0].ToString());}catch{count=0;}
+				if(count>0)
 				{
 					MessageBox.Show(Dictionary["Msg_JobHadRelativeProcessItems"],Dictionary["Cap_OperationTip"],MessageBoxButtons.OK,MessageBoxIcon.Error);
 					return false;

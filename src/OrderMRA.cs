@@ -101,7 +101,7 @@ namespace Production
 		private void LoadData()
 		{
 			DateTime DeliveryDateS, DeliveryDateE, FormDateS, FormDateE;
-			string strL = "";
+			string strFilter = "";
 
 			try
 			{
@@ -171,17 +171,17 @@ namespace Production
 				// These are DataTable.Select expressions, so single quotes are doubled to keep
 				// them inside the string literal. The material number matches as a prefix and the
 				// name matches anywhere.
-				strL = "materialno like '" + this.txtMaterialNO.Text.Replace("'", "''") + "%'";
+				strFilter = "materialno like '" + this.txtMaterialNO.Text.Replace("'", "''") + "%'";
 			}
 			if (this.txtMaterialName.Text!="")
 			{
-				if (strL.Length > 0)
+				if (strFilter.Length > 0)
 				{
-					strL += " and materialname like '%" + this.txtMaterialName.Text.Replace("'", "''") + "%'";
+					strFilter += " and materialname like '%" + this.txtMaterialName.Text.Replace("'", "''") + "%'";
 				}
 				else
 				{
-					strL = "materialname like '%" + this.txtMaterialName.Text.Replace("'", "''") + "%'";
+					strFilter = "materialname like '%" + this.txtMaterialName.Text.Replace("'", "''") + "%'";
 				}
 			}
 			if (this.cbeOPerators.SelectedIndex != -1 && this.txtNetQty.Text != "")
@@ -196,21 +196,21 @@ namespace Production
 				catch
 				{
 				}
-				if (strL.Length > 0)
+				if (strFilter.Length > 0)
 				{
-					strL += " and netqty" + this.cbeOPerators.Text + dblNetQty;
+					strFilter += " and netqty" + this.cbeOPerators.Text + dblNetQty;
 				}
 				else
 				{
-					strL =  "netqty" + this.cbeOPerators.Text + dblNetQty;
+					strFilter =  "netqty" + this.cbeOPerators.Text + dblNetQty;
 				}
 			}
 
 			DataRow[] rows;
 
-			if (strL!="")
+			if (strFilter!="")
 			{
-				rows = this.ds.Tables[0].Select(strL);
+				rows = this.ds.Tables[0].Select(strFilter);
 			}
 			else
 			{

@@ -452,7 +452,7 @@ namespace Production
 			this.gridView1.AddNewRow();
 			for(int i=0;i<this.gridView1.RowCount;i++)
 			{
-				double iQuantity=0;
+				double dQuantity=0;
 				string strSno="";
 				int iActualProcessFormDetailID;
 
@@ -497,7 +497,7 @@ namespace Production
 
 				try
 				{
-					iQuantity= Convert.ToDouble(this.gridView1.GetRowCellValue(i,this.gridView1.Columns[6]).ToString()); 
+					dQuantity= Convert.ToDouble(this.gridView1.GetRowCellValue(i,this.gridView1.Columns[6]).ToString()); 
 				}
 				catch
 				{}
@@ -511,9 +511,9 @@ namespace Production
 				if(iJobFormDetailID!=0)
 				{
 					if(iActualProcessFormDetailID==0)
-						strSql = "insert into production_processformdetails(sno,formid,jobdetailid,quantity,begindate,finishdate) values('" + strSno + "'," + FormID.ToString() + "," + iJobFormDetailID.ToString()+ "," + iQuantity.ToString() + ",'" + begindate.Year.ToString() + "-" + begindate.Month.ToString() + "-" + begindate.Day.ToString() + "','" + finishdate.Year.ToString() + "-" + finishdate.Month.ToString() + "-" + finishdate.Day.ToString() +"')";
+						strSql = "insert into production_processformdetails(sno,formid,jobdetailid,quantity,begindate,finishdate) values('" + strSno + "'," + FormID.ToString() + "," + iJobFormDetailID.ToString()+ "," + dQuantity.ToString() + ",'" + begindate.Year.ToString() + "-" + begindate.Month.ToString() + "-" + begindate.Day.ToString() + "','" + finishdate.Year.ToString() + "-" + finishdate.Month.ToString() + "-" + finishdate.Day.ToString() +"')";
 					else
-						strSql="update production_processformdetails set sno='"+strSno+ "',jobdetailid=" + iJobFormDetailID.ToString() + ",quantity="+iQuantity.ToString()+",begindate='"+begindate.Year.ToString() + "-" + begindate.Month.ToString() + "-" + begindate.Day.ToString() +"',finishdate='"+finishdate.Year.ToString() + "-" + finishdate.Month.ToString() + "-" + finishdate.Day.ToString() +"' where id="+iActualProcessFormDetailID;
+						strSql="update production_processformdetails set sno='"+strSno+ "',jobdetailid=" + iJobFormDetailID.ToString() + ",quantity="+dQuantity.ToString()+",begindate='"+begindate.Year.ToString() + "-" + begindate.Month.ToString() + "-" + begindate.Day.ToString() +"',finishdate='"+finishdate.Year.ToString() + "-" + finishdate.Month.ToString() + "-" + finishdate.Day.ToString() +"' where id="+iActualProcessFormDetailID;
 					db.ExecuteNonQuery(strSql);
 				}
 			}
