@@ -247,7 +247,6 @@ namespace Production
 			   }
 
 			   // 取得单位的值
-			   string strValue = ((sender as ComboBoxEdit).SelectedItem as SystemFramework.ComboItem).Value;
 			   this.gridView1.SetRowCellValue(this.gridView1.FocusedRowHandle,this.gridView1.Columns[11],((sender as ComboBoxEdit).SelectedItem as SystemFramework.ComboItem).Value);
 		  }
 

@@ -214,9 +214,8 @@ namespace Production
 		/// </summary>
 		protected override string GetBrief()
 		{
-			string brief=bteMaterialNO.Text+","+txtMaterialName.Text+","+txtSupplierName.Text+","
+			return bteMaterialNO.Text+","+txtMaterialName.Text+","+txtSupplierName.Text+","
 				+txtPrice.Text;
-			return brief;
 		}
 
 
@@ -528,8 +527,7 @@ namespace Production
 					+wpID.ToString()+",price="+price.ToString()+",currency="+(cbeCurrencies.SelectedItem as SystemFramework.ComboItem).Value.ToString()
 					+",pricingunit="+(cbePricingUnit.SelectedItem as SystemFramework.ComboItem).Value+",modifier="+SystemFramework.Global.UserID.ToString()
 					+",modifieddate=getdate(),description='"+mmeDescription.Text.Replace("'","''")+"' where id="+ID.ToString();
-				int i=db.ExecuteNonQuery(strSql);
-				if(i>0)
+				if(db.ExecuteNonQuery(strSql)>0)
 				{
 					return false;
 				}

@@ -48,12 +48,9 @@ namespace Production
         /// Opens the price editor as a sibling MDI child of the main window, sharing this browser's
         /// title, permissions and report.
         /// </summary>
-        protected override void CallEditor(
-            System.Int32 EditingStatus,
-            int moduleID)
+        protected override void CallEditor(int EditingStatus, int moduleID)
         {
-            Production.CommissionPrice objEditor;
-            objEditor = new Production.CommissionPrice();
+            Production.CommissionPrice objEditor = new Production.CommissionPrice();
             objEditor.MdiParent = this.MdiParent;
 
             objEditor.Text = this.Text;

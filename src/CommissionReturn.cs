@@ -76,7 +76,7 @@ namespace Production
 		{
 			string pSql="select * from stock_formnoprefixes where formtype='K' and companyid="+Global.CompanyID.ToString();
 			clsDbCommon pBll=new clsDbCommon();
-			System.Data.DataSet ds=(System.Data.DataSet)pBll.GetCachedDataset(pSql);
+			System.Data.DataSet ds=pBll.GetCachedDataset(pSql);
 			
 			if(ds==null)return;
 			for(int i=0;i<ds.Tables[0].Rows.Count;i++)
@@ -104,7 +104,7 @@ namespace Production
 			string pSql="";
  			clsDbCommon pBll=new clsDbCommon();
 			pSql= "select * from basedata_storehouses order by storehouseno";
-			System.Data.DataSet ds=(System.Data.DataSet)pBll.GetCachedDataset(pSql);	
+			System.Data.DataSet ds=pBll.GetCachedDataset(pSql);	
 			
 			if(ds==null)return;
 			if(ds.Tables[0].Rows.Count==0)return;
@@ -120,7 +120,7 @@ namespace Production
 			string pSql="";
  			clsDbCommon pBll=new clsDbCommon();
 			pSql= "select * from stock_staffs order by staffno";
-			System.Data.DataSet ds=(System.Data.DataSet)pBll.GetCachedDataset(pSql);	
+			System.Data.DataSet ds=pBll.GetCachedDataset(pSql);	
 			
 			if(ds==null)return;
 			if(ds.Tables[0].Rows.Count==0)return;
@@ -138,7 +138,7 @@ namespace Production
                             left join basedata_suppliers b on a.processor=b.id 
                             where a.id="+this.FormID.ToString();
 			clsDbCommon pBll=new clsDbCommon();
-			System.Data.DataSet ds=(System.Data.DataSet)pBll.GetCachedDataset(pSql);	
+			System.Data.DataSet ds=pBll.GetCachedDataset(pSql);	
 
 			if(ds==null)return;
 
@@ -224,7 +224,7 @@ namespace Production
                     from production_commissionreceiptdetails_view 
                     where formid="+this.FormID.ToString()+" order by sno";
 			clsDbCommon pBll=new clsDbCommon();
-			System.Data.DataSet ds=(System.Data.DataSet)pBll.GetCachedDataset(pSql);	
+			System.Data.DataSet ds=pBll.GetCachedDataset(pSql);	
 
 			if(ds==null)return;
 
@@ -279,7 +279,7 @@ namespace Production
 			}
 			pSql="select * from Account_ReasonCodes_View where id in ("+pIDs+")";
 			clsDbCommon pBll=new clsDbCommon();
-			System.Data.DataSet ds=(System.Data.DataSet)pBll.GetCachedDataset(pSql);				
+			System.Data.DataSet ds=pBll.GetCachedDataset(pSql);				
 			if(ds==null)return;
 			if(ds.Tables[0].Rows.Count==0)return;
 			for(int i=0;i<ds.Tables[0].Rows.Count;i++)
@@ -304,7 +304,7 @@ namespace Production
 			pSql=@"select id,reasoncode,reason from account_reasoncodes 
                     where reasoncode='"+strReasonCode.Replace("'","''")+"'";
 			clsDbCommon pBll=new clsDbCommon();
-			System.Data.DataSet ds=(System.Data.DataSet)pBll.GetCachedDataset(pSql);	
+			System.Data.DataSet ds=pBll.GetCachedDataset(pSql);	
 
 			if(ds==null)return;
 			if(ds.Tables[0].Rows.Count==0)return;
@@ -346,7 +346,6 @@ namespace Production
 
 		private void GetCommissionDetail(string commissionNO,string materialNO)
 		{
-			int commissionFormID=this.gridView1.FocusedRowHandle;
 			double dblCommissionQty=0;
 			double dblCommissionReceiveQty=0;
 			double dblCommissionPricingQty=0;
@@ -356,7 +355,7 @@ namespace Production
 
 			string pSql="select * from production_commissiondetails_view where formno='"+commissionNO+"' and materialno='"+materialNO+"'";
 			clsDbCommon pBll=new clsDbCommon();
-			System.Data.DataSet ds=(System.Data.DataSet)pBll.GetCachedDataset(pSql);	
+			System.Data.DataSet ds=pBll.GetCachedDataset(pSql);	
 			if(ds==null)return;
 			if(ds.Tables[0].Rows.Count==0)
 			{
@@ -474,7 +473,7 @@ namespace Production
 			}
 			string pSql="select * from production_commissiondetails_view where id in ("+pIDs+")";
 			clsDbCommon pBll=new clsDbCommon();
-			System.Data.DataSet ds=(System.Data.DataSet)pBll.GetCachedDataset(pSql);				
+			System.Data.DataSet ds=pBll.GetCachedDataset(pSql);				
 			if(ds==null)return;
 			for(int i=0;i<ds.Tables[0].Rows.Count;i++)
 			{
@@ -606,7 +605,7 @@ namespace Production
 		{
 			string pSql="select id from production_receivecommitments where id="+this.FormID.ToString()+" and checked=1";
 			clsDbCommon pBll=new clsDbCommon();
-			System.Data.DataSet ds=(System.Data.DataSet)pBll.GetCachedDataset(pSql);	
+			System.Data.DataSet ds=pBll.GetCachedDataset(pSql);	
 			
 			if(ds==null)return true;
 			if(ds.Tables[0].Rows.Count==0)return false;
@@ -649,7 +648,7 @@ namespace Production
 					pSql="select top 1 id from production_receivecommitments where ac=0 order by formno desc";
 					break;
 			}
-			System.Data.DataSet ds=(System.Data.DataSet)pBll.GetCachedDataset(pSql);
+			System.Data.DataSet ds=pBll.GetCachedDataset(pSql);
 			if(ds==null)return 0;
 			if(ds.Tables[0].Rows.Count==0)return 0;
 			try
@@ -719,7 +718,7 @@ namespace Production
 				pSql="execute InsertReturnCommitment "+(this.cbeFormTypes.SelectedItem as ComboItem).Value+",'"+pFormDate.Year.ToString()+"-"+pFormDate.Month.ToString()+"-"+pFormDate.Day.ToString()+"',"+
 					processor.ToString()+","+(this.cbeStorehouses.SelectedItem as ComboItem).Value.ToString()+","+(this.cbeStockStaffs.SelectedItem as ComboItem).Value.ToString()+
 					","+Global.UserID.ToString()+",'"+this.mmeDescription.Text.Replace("'","''")+"'";
-				System.Data.DataSet ds=(System.Data.DataSet)pBll.GetCachedDataset(pSql);	
+				System.Data.DataSet ds=pBll.GetCachedDataset(pSql);	
 				if(ds==null)return false;
 				if(ds.Tables[0].Rows.Count==0)return false;
 				this.FormID=System.Convert.ToInt32(ds.Tables[0].Rows[0][0].ToString());
@@ -1287,7 +1286,7 @@ namespace Production
 			if(IDs==null)return;
 			string pSql="select id,supplierno,shortname as suppliername from basedata_suppliers where id="+IDs[0].ToString();
 			clsDbCommon pBll=new clsDbCommon();
-			System.Data.DataSet ds=(System.Data.DataSet)pBll.GetCachedDataset(pSql);	
+			System.Data.DataSet ds=pBll.GetCachedDataset(pSql);	
 			if(ds==null)return;
 			if(ds.Tables[0].Rows.Count==0)return;		
 			this.bteSupplierNO.Tag=ds.Tables[0].Rows[0]["id"].ToString();
@@ -1300,7 +1299,7 @@ namespace Production
 			string strSupplierNO=((DevExpress.XtraEditors.ButtonEdit)sender).Text;
 			string pSql="select id,supplierno,shortname as suppliername from basedata_suppliers where supplierno='"+strSupplierNO.Replace("'","''")+"'";
 			clsDbCommon pBll=new clsDbCommon();
-			System.Data.DataSet ds=(System.Data.DataSet)pBll.GetCachedDataset(pSql);	
+			System.Data.DataSet ds=pBll.GetCachedDataset(pSql);	
 			if(ds==null)return;
 			if(ds.Tables[0].Rows.Count==0)return;		
 			this.bteSupplierNO.Tag=ds.Tables[0].Rows[0]["id"].ToString();

@@ -45,12 +45,9 @@ namespace Production
 		/// <summary>
 		/// Object and module IDs are set before LoadForm so the editor has them when loading.
 		/// </summary>
-		protected override void CallFormEditor(
-			short EditingStatus,
-			int formsObjectID )
+		protected override void CallFormEditor(short EditingStatus,int formsObjectID)
 		{
-			FinishingForm _editForm;
-			_editForm = new FinishingForm();
+			FinishingForm _editForm = new FinishingForm();
 			_editForm.MdiParent = this.MdiParent;
 			_editForm.FormsObjectID = formsObjectID;
 			_editForm.ModuleID = ModuleID;

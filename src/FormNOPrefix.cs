@@ -228,8 +228,7 @@ namespace Production
 					(cbeOrganization.SelectedItem as ComboItem).Value+
 					" where id="+
 					ID.ToString();
-				int result = dbCom.ExecuteNonQuery(sqlStr);
-				if(result != 0)
+				if(dbCom.ExecuteNonQuery(sqlStr) != 0)
 					return false;
 			}
 			return true;

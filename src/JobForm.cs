@@ -2094,8 +2094,7 @@ namespace Production {
 				// The old link for this MRP row is removed before the new one is added, so each
 				// MRP row points at a single requisition line.
 				strSql="delete from purchase_rqdetailstomrps where mrpid="+ds.Tables[0].Rows[i]["ID"].ToString()+";insert into purchase_rqdetailstomrps (rqdetailid,mrpid) values("+rqDetailId.ToString()+","+ds.Tables[0].Rows[i]["ID"].ToString()+")";
-				int num=dbCommon.ExecuteNonQuery(strSql);
-				if(num!=0) return false;
+				if(dbCommon.ExecuteNonQuery(strSql)!=0) return false;
 			}
 			return true;
 		}

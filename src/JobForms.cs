@@ -114,7 +114,7 @@ namespace Production
 					return false;
 				// Unlike the process count, this count is compared as the text "0", so any other
 				// text blocks reopening.
-				if(!(dsLocal.Tables[0].Rows[0][0].ToString()=="0"))
+				if(dsLocal.Tables[0].Rows[0][0].ToString()!="0")
 				{
 					MessageBox.Show(Dictionary["Msg_JobHadRelativeCommissionItems"],Dictionary["Cap_OperationTip"],MessageBoxButtons.OK,MessageBoxIcon.Error);
 					return false;

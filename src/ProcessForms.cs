@@ -42,11 +42,11 @@ namespace Production
 			// status passes the currently selected FormID.
 			if(EditingStatus==1)
 			{
-				f.LoadForm((int)EditingStatus,0,this.ReportID,this.Permissions);
+				f.LoadForm(EditingStatus,0,this.ReportID,this.Permissions);
 			}
 			else
 			{
-				f.LoadForm((int)EditingStatus,this.FormID,this.ReportID,this.Permissions);
+				f.LoadForm(EditingStatus,this.FormID,this.ReportID,this.Permissions);
 			}
 			
 			

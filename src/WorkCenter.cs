@@ -61,8 +61,7 @@ namespace Production
 
 		protected override string GetBrief()
 		{
-			string strBrief = txtCenterNO.Text + "," + txtCenterName.Text;
-			return strBrief;
+			return txtCenterNO.Text + "," + txtCenterName.Text;
 		}
 
 		protected override void DoSomething()
