@@ -60,7 +60,7 @@ namespace Production
             CallForm.Text = this.Text;
             // EditingStatus 1 opens the editor blank for a new order, so it gets 0 instead of the
             // selected order's FormID; any other status loads the current FormID.
-            if (EditingStatus != 1)
+            if (EditingStatus != (int)CommonForms.Forms.FormEditStatuses.Create)
             {
                 CallForm.LoadForm(EditingStatus, this.FormID, this.ReportID, this.Permissions);
             }

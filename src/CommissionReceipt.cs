@@ -145,7 +145,7 @@ namespace Production
 			if (ds==null) return;
 			if (ds.Tables[0].Rows.Count==0)
 			{
-				EditingStatus = 1;
+				EditingStatus = EDITINGSTATUS.NewRecord;
 				this.txtFromNO.Text = "";
 				this.cbeFormTypes.SelectedIndex = -1;
 				this.cbeStorehouses.SelectedIndex = -1;
@@ -600,7 +600,7 @@ namespace Production
 		protected override void ChangeToolbarStatus()
 		{
 			base.ChangeToolbarStatus ();
-			if (EditingStatus == 0) 
+			if (EditingStatus == EDITINGSTATUS.ViewOnly) 
 			{
 				this.gridView1.OptionsBehavior.Editable = false;
 			}
@@ -730,7 +730,7 @@ namespace Production
 				return false;
 			}
 
-			if (EditingStatus == 1)
+			if (EditingStatus == EDITINGSTATUS.NewRecord)
 			{
 				sqlStr = "execute InsertReceiveCommitment "
 							+ (this.cbeFormTypes.SelectedItem as ComboItem).Value 
@@ -1365,9 +1365,9 @@ namespace Production
 			string m_ID = "";
 
 			if (e.KeyCode != Keys.Delete) return;
-			if (EditingStatus == 0) return;
+			if (EditingStatus == EDITINGSTATUS.ViewOnly) return;
 
-			if (EditingStatus != 0) 
+			if (EditingStatus != EDITINGSTATUS.ViewOnly) 
 			{
 				if (MessageBox.Show(Dictionary["Msg_DeletingDetailQuery"], 
 					Dictionary["Cap_OperationQuery"], 

@@ -144,7 +144,7 @@ namespace Production
 
 			if(ds.Tables[0].Rows.Count==0)
 			{
-				this.EditingStatus=1;
+				this.EditingStatus=EDITINGSTATUS.NewRecord;
 
 				this.txtFromNO.Text="";
 				this.cbeFormTypes.SelectedIndex=-1;
@@ -592,7 +592,7 @@ namespace Production
 		protected override void ChangeToolbarStatus()
 		{
 			base.ChangeToolbarStatus ();
-			if(this.EditingStatus==0)
+			if(this.EditingStatus==EDITINGSTATUS.ViewOnly)
 			{
 				this.gridView1.OptionsBehavior.Editable=false;
 			}
@@ -713,7 +713,7 @@ namespace Production
 				MessageBox.Show(FormEditor.Dictionary["Msg_NoSupplierSelected"],FormEditor.Dictionary["Cap_OperationErrorTip"],MessageBoxButtons.OK,MessageBoxIcon.Error);
 				return false;
 			}
-			if(this.EditingStatus==1)
+			if(this.EditingStatus==EDITINGSTATUS.NewRecord)
 			{
 				pSql="execute InsertReturnCommitment "+(this.cbeFormTypes.SelectedItem as ComboItem).Value+",'"+pFormDate.Year.ToString()+"-"+pFormDate.Month.ToString()+"-"+pFormDate.Day.ToString()+"',"+
 					processor.ToString()+","+(this.cbeStorehouses.SelectedItem as ComboItem).Value.ToString()+","+(this.cbeStockStaffs.SelectedItem as ComboItem).Value.ToString()+
@@ -1311,7 +1311,7 @@ namespace Production
 		{
 			string id="";
 			if(e.KeyCode!=Keys.Delete)return;
-			if(this.EditingStatus!=0)
+			if(this.EditingStatus!=EDITINGSTATUS.ViewOnly)
 			{
 				if(MessageBox.Show(FormEditor.Dictionary["Msg_DeletingDetailQuery"],FormEditor.Dictionary["Cap_OperationQuery"],MessageBoxButtons.YesNo,MessageBoxIcon.Question) != DialogResult.Yes)
 				{

@@ -60,7 +60,7 @@ namespace Production
 			// EditingStatus 1 opens a new record, so no record id is passed and 0 stands for "none
 			// selected"; any other status loads the row currently selected in this list through
 			// FormID.
-			if (EditingStatus == 1)
+			if (EditingStatus == (int)CommonForms.Forms.FormEditStatuses.Create)
 				editForm.LoadForm(EditingStatus,0,this.ReportID,this.Permissions);
 			else
 				editForm.LoadForm(EditingStatus,this.FormID, this.ReportID,this.Permissions);

@@ -195,7 +195,7 @@ namespace Production
 			// EditingStatus 1 inserts, and any other status updates the row with the current ID.
 			string sqlStr = "";
 			clsDbCommon dbCom = new clsDbCommon();
-			if(EditingStatus == 1)
+			if(EditingStatus == OperationType.Add)
 			{
 				// The formtype value is quoted, but companyid is inserted as a bare number. Both
 				// casts rely on IsValidated having ensured a selection in each combo.

@@ -29,7 +29,7 @@ namespace Production
 			FormNOPrefix objEditor = new FormNOPrefix();
 			objEditor.Text = this.Text;
 			objEditor.MdiParent = this.MdiParent;
-			if(EditingStatus == 1)
+			if(EditingStatus == (int)CommonForms.Forms.FormEditStatuses.Create)
 			{
 				// Status 1 opens the editor for a new prefix, so record ID 0 is passed instead of
 				// the selected row's ID.

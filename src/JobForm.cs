@@ -172,7 +172,7 @@ namespace Production {
 			ds=dbCommon.GetCachedDataset(strSql);
 			if(ds==null) return;
 			if(ds.Tables[0].Rows.Count==0) {
-				this.EditingStatus=1;
+				this.EditingStatus=EDITINGSTATUS.NewRecord;
 				this.txtFromNO.Text="";
 				this.cboWorkCenters.SelectedIndex=-1;
 				this.cboStorehouses.SelectedIndex=-1;
@@ -676,7 +676,7 @@ namespace Production {
 
 			// EditingStatus 0 is browsing: navigation and the custom buttons are on, and saving
 			// and the grids are off. Any other status reverses this.
-			if(this.EditingStatus==0) {	// browsing
+			if(this.EditingStatus==EDITINGSTATUS.ViewOnly) {	// browsing
 				this.toolBar1.Buttons[0].Enabled=true;
 				this.toolBar1.Buttons[1].Enabled=true;
 				this.toolBar1.Buttons[2].Enabled=true;
@@ -748,7 +748,7 @@ namespace Production {
 			dt=DateTime.Parse(this.dteFormDate.EditValue.ToString());
 			dtManufacture=DateTime.Parse(this.dteManufactureDate.EditValue.ToString());
 			dtDelivery=DateTime.Parse(this.dteDeliveryDate.EditValue.ToString());
-			if(this.EditingStatus==1) {
+			if(this.EditingStatus==EDITINGSTATUS.NewRecord) {
 				// InsertJobForm is expected to return the new id. OldFormID is kept equal to it so
 				// later operations target the new record.
 				strSql="execute InsertJobForm "+(this.cbeFormTypes.SelectedItem as SystemFramework.ComboItem).Value+",'"+dt.Year.ToString()+"-"+dt.Month.ToString()+"-"+dt.Day.ToString()+"','"
@@ -1911,7 +1911,7 @@ namespace Production {
 			DbCommon.clsDbCommon dbCommon=new DbCommon.clsDbCommon();
 
 			if(e.KeyCode!=Keys.Delete) return;
-			if(this.EditingStatus==0) return;
+			if(this.EditingStatus==EDITINGSTATUS.ViewOnly) return;
 			// Deleting a saved detail row removes it from the database at once, before and
 			// independent of Save.
 			if(MessageBox.Show(Dictionary["Msg_DeletingDetailQuery"],Dictionary["Cap_OperationQuery"],MessageBoxButtons.YesNo,MessageBoxIcon.Question)!=DialogResult.Yes) {

@@ -48,7 +48,7 @@ namespace Production
             f.FormsObjectID =formsObjectID;
             f.ModuleID=ModuleID;
             f.Text=Text;
-            if (EditingStatus==1) 
+            if (EditingStatus==(int)CommonForms.Forms.FormEditStatuses.Create) 
             {
                 // Status 1 opens an empty form with id 0; other statuses load the current FormID.
                 f.LoadForm(EditingStatus,0,ReportID,this.Permissions);

@@ -40,7 +40,7 @@ namespace Production
 			
 			// Status 1 opens the editor with form id 0, since a new order has no id yet. Any other
 			// status passes the currently selected FormID.
-			if(EditingStatus==1)
+			if(EditingStatus==(int)CommonForms.Forms.FormEditStatuses.Create)
 			{
 				f.LoadForm(EditingStatus,0,this.ReportID,this.Permissions);
 			}

@@ -233,7 +233,7 @@ namespace Production
 				iTag = 0;
 			}
 			
-			if( EditingStatus == 1 ) //产生一个新的记录
+			if( EditingStatus == OperationType.Add ) //产生一个新的记录
 			{
 				strSQL = "insert into production_workcenters(centerno,centername,iskeycenter,description,companyid) values('" + 
 					this.txtCenterNO.Text.Replace("'","''") + "','" + this.txtCenterName.Text.Replace("'","''") + "'," + iTag.ToString() + ",'" + 

@@ -41,7 +41,7 @@ namespace Production {
 			f.MdiParent = this.MdiParent;
 			// Status 1 opens the editor with ID 0 so it starts empty; any other status passes the
 			// selected row's ID.
-			if(EditingStatus==1)
+			if(EditingStatus==(int)CommonForms.Forms.FormEditStatuses.Create)
 				f.LoadForm(EditingStatus,this.ObjectID,this.ReportID,0,this.Permissions,moduleID);
 			else
 				f.LoadForm(EditingStatus,this.ObjectID,this.ReportID,this.ID,this.Permissions,moduleID);
